@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Energy pickup: on player contact it sends AddEnergy, spawns the pickup effect and removes
+/// itself.
+/// </summary>
+public class EnergyFlash_CS : MonoBehaviour {
+	
+	public Transform coinGetPrefab;
+	
+	// Use this for initialization
+	void Start () {
+	
+		
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		
+		
+	}
+	
+	void OnTriggerEnter(Collider other) {
+        
+		if(other.gameObject.CompareTag("Player"))	{
+
+			// DontRequireReceiver: a player without AddEnergy raises no error.
+			other.gameObject.SendMessage("AddEnergy", SendMessageOptions.DontRequireReceiver);
+			
+			Quaternion _quaternion = new Quaternion(0f, 0f, 0f, 0f);
+			Vector3 _pos = this.transform.position;
+			
+			Transform coin = (Transform)Instantiate(coinGetPrefab, _pos, _quaternion);
+			coin.gameObject.SetActive(true);
+			
+			Destroy(gameObject);
+			
+		}
+		
+	}
+	
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class Stuff_Obj_3D_CS : MonoBehaviour {
+	
+	public AudioClip hit_sound;
+	
+	public bool explosive = false;
+	public Transform explosionPrefab;
+	
+	private bool death = false;
+	
+	public float damage = 50;
+	public float expl_power = 0.1f;
+	public float expl_radius = 0.1f;
+	
+	// Use this for initialization
+	void Start () {
+	}
+	
+	void OnCollisionEnter(Collision collision) {
+		if (hit_sound) {
+			// These are signed parts, so opposite parts can cancel out; for (1,-1,0) the sum is 0
+			// and no sound plays.
+			float force_sum = collision.impactForceSum.x+collision.impactForceSum.y+collision.impactForceSum.z;
+			if (force_sum > 0.5f) {
+				AudioSource.PlayClipAtPoint(hit_sound, transform.position);
+			}
+		}
+	}
+	
+	public void ApplyExplosion(float power) {
+		// Damage builds up over several hits; for example, 50 minus 30 minus 30 reaches -10 and
+		// explodes.
+		damage -= power;
+		if (damage <= 0 && !death) {
+			Explode();
+		}
+	}
+	
+	private void Explode() {
+		death = true;
+		Quaternion rot = new Quaternion(0,0,0,0);
+		Vector3 pos = new Vector3(transform.position.x, transform.position.y, 0);
+		Transform go = (Transform)Instantiate(explosionPrefab, pos, rot);
+		go.SendMessage("SetPower",expl_power, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("SetPhysPower",expl_power, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("SetRadius",expl_radius, SendMessageOptions.DontRequireReceiver);
+		Destroy(gameObject);
+	}
+}

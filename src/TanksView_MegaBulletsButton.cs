@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Trades coins for a bundle of mega bullets; both counts persist in PlayerPrefs.
+/// </summary>
+public class TanksView_MegaBulletsButton : MonoBehaviour {
+	
+	public UILabel label;
+	public int cost = 20;
+	public int megabullets = 5;
+	private int megabullets_num;
+	public Transform effect;
+	
+	// Use this for initialization
+	void Start () {
+		megabullets_num = PlayerPrefs.GetInt ( "megabullets_num" );
+		label.text = "" + megabullets_num;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnClick () {
+		int coins = PlayerPrefs.GetInt ( "coins" );
+		
+		// Purchase is silently ignored when coins are short; coins and stock are saved together.
+		if (coins >= cost) {
+			GA.API.Design.NewEvent("TanksView - MegaBullets", Time.time);
+			coins -= cost;
+			megabullets_num += megabullets;
+			label.text = "" + megabullets_num;
+			PlayerPrefs.SetInt ( "coins", coins);
+			PlayerPrefs.SetInt ( "megabullets_num", megabullets_num);
+			PlayerPrefs.Save();
+			Effect();
+		}
+	}
+	
+	private void Effect () {
+		// An all-zero quaternion is passed as the rotation of the spawned effect.
+		Quaternion rot = new Quaternion(0f, 0f, 0f, 0f);
+		Vector3 start = transform.position;
+		Transform eff = Instantiate( effect, start, rot) as Transform;
+		eff.gameObject.SetActive (true);
+	}
+}
