@@ -60,6 +60,15 @@ namespace UnityEngine
 			}
 		}
 
+		// The saved PlayerPrefs, one "key = value" a line.
+		public static IEnumerable<string> Prefs()
+		{
+			PlayerPrefs.Store s = PlayerPrefs.Values;
+			foreach (KeyValuePair<string, int> p in s.ints) yield return p.Key + " = " + p.Value;
+			foreach (KeyValuePair<string, float> p in s.floats) yield return p.Key + " = " + p.Value;
+			foreach (KeyValuePair<string, string> p in s.strings) yield return p.Key + " = " + p.Value;
+		}
+
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
 		public static void Load(string name)

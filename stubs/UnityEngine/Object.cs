@@ -124,10 +124,16 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
+		// A name, or a path "Parent/Child" from an object of the first name.
 		public static GameObject Find(string name)
 		{
+			int slash = name.IndexOf('/');
 			foreach (GameObject g in World.objects.ToArray())
-				if (g.name == name && g.running) return g;
+			{
+				if (g.name != (slash < 0 ? name : name.Substring(0, slash))) continue;
+				Transform t = slash < 0 ? g.transform : g.transform.Find(name.Substring(slash + 1));
+				if (t != null && t.gameObject.running) return t.gameObject;
+			}
 			return null;
 		}
 	}

@@ -13,7 +13,9 @@ namespace UnityEngine
 
 		internal override void Step()
 		{
-			if (!isKinematic) transform.position += velocity * Time.deltaTime;
+			if (isKinematic) return;
+			velocity *= Mathf.Clamp01(1f - drag * Time.deltaTime);
+			transform.position += velocity * Time.deltaTime;
 		}
 
 		Vector3 Change(Vector3 force, ForceMode mode)
