@@ -3,7 +3,7 @@ using UnityEngine;
 public class Runner_Player : MonoBehaviour {
 	
 	float gravity = 40;
-	float actual_Grav = 40;
+	float actual_Grav = -40;
 	
 	float force_x_Mult = 3;
 	Transform tank;
