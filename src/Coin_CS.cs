@@ -17,13 +17,6 @@ public class Coin_CS : MonoBehaviour {
 		gearRotation = new Vector3(0, 0, Random.Range(-50f, 50f));
 		_cacheTransform = transform;
 		
-		Quaternion _quaternion = new Quaternion(0f, 0f, 0f, 0f);
-		Vector3 _pos = this.transform.position;
-			
-		// A pickup effect is spawned once at start, as well as on collection.
-		Transform coin = (Transform)Instantiate(coinGetPrefab, _pos, _quaternion);
-		coin.gameObject.SetActive(true);
-		
 	}
 	
 	// Update is called once per frame

@@ -348,6 +348,7 @@ public class Player_3D_CS : MonoBehaviour
 			Rigidbody rigidBulletClone = (Rigidbody)Instantiate(bullet_1, cannon_start.position, cannon_start.rotation);
 			
 			Transform tank_body = transform.FindChild("Body");
+			rigidBulletClone.velocity = tank_body.rigidbody.velocity * 0.5f;
 			ShotExpl();
 			
 			ReduceEnergy(1);

@@ -51,6 +51,10 @@ public class Player_SubObj_CS : MonoBehaviour {
 		transform.parent.SendMessage("Exit", SendMessageOptions.DontRequireReceiver);
     }
 	
+	public void Exit(string next_scene) {
+		transform.parent.SendMessage("Exit", next_scene, SendMessageOptions.DontRequireReceiver);
+    }
+	
 	public void AddEnergy() {
 		transform.parent.SendMessage("AddEnergy", SendMessageOptions.DontRequireReceiver);
     }

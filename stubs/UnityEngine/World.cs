@@ -66,12 +66,12 @@ namespace UnityEngine
 			if (method.GetParameters().Length == 1)
 			{
 				Type pt = method.GetParameters()[0].ParameterType;
-				if (arg == null && pt.IsValueType)
+				if (arg == null)
 				{
-					Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name + ": the function requires 1 parameter.");
+					Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name + ": calling it with no parameters but the function requires 1.");
 					return true;
 				}
-				args = new object[] { arg == null || pt.IsInstanceOfType(arg) ? arg : Convert.ChangeType(arg, pt) };
+				args = new object[] { pt.IsInstanceOfType(arg) ? arg : Convert.ChangeType(arg, pt) };
 			}
 			try
 			{
