@@ -59,6 +59,14 @@ public class CameraScript : MonoBehaviour
         gravity_reverse = rec_gravityReverse;
     }
 
+    public void ZoomIn() {
+        camera_size = norm_camera_size * 0.75f;
+    }
+
+    public void ZoomOut() {
+        camera_size = norm_camera_size;
+    }
+
     public void SetShake(bool rec_shake) {
         if(cameraShake == false) {
             cameraShake = rec_shake;

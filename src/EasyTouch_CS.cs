@@ -9,10 +9,14 @@ public class EasyTouch_CS : MonoBehaviour {
 
 	void OnEnable()
 	{
+		EasyTouch.On_PinchIn += On_PinchIn;
+		EasyTouch.On_PinchOut += On_PinchOut;
 	}
 
 	void OnDisable()
 	{
+		EasyTouch.On_PinchIn -= On_PinchIn;
+		EasyTouch.On_PinchOut -= On_PinchOut;
 	}
 	
 	// Update is called once per frame

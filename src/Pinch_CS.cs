@@ -43,20 +43,19 @@ public class Pinch_CS : MonoBehaviour
 	void Start () {
 	}
 
-	/// <summary>
-	/// These EasyTouch handlers are empty, so the zoom code below only runs if called from
-	/// elsewhere.
-	/// </summary>
 	void On_TouchStart2Fingers(Gesture gesture){
 	}
 	
 	void On_PinchIn (Gesture gesture){
+		PinchIn_Event();
 	}
 	
 	void On_PinchOut (Gesture gesture){
+		PinchOut_Event();
 	}
 	
 	void On_PinchEnd (Gesture gesture){
+		PinchEnd_Event(gesture);
 	}
 	
 	void On_Cancel2Fingers(Gesture gesture){

@@ -1057,6 +1057,14 @@ public class Player_3D_3_CS : MonoBehaviour {
 		body.position = new_pos;
 	}
 	
+	public void ZoomIn() {
+		cameraSc.ZoomIn();
+	}
+	
+	public void ZoomOut() {
+		cameraSc.ZoomOut();
+	}
+	
 	
 	public void Exit() {
 		
