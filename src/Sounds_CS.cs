@@ -14,9 +14,10 @@ public class Sounds_CS : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		// Persists only when created in Home or Levels. The first copy stays as Instance; later
-		// copies do not replace it.
+		// copies destroy themselves.
 		if (Application.loadedLevelName == "Home" || Application.loadedLevelName == "Levels") {
 			if (instance != null && instance != this) {
+				Destroy(gameObject);
 			}
 			else {
 				instance = this;
