@@ -11,6 +11,7 @@ public static class Scenes
 		Host.AddScene("Load_Scene", () => Obj("Loading").AddComponent<Loading_Scene_CS>());
 		Host.AddScene("Levels_1_The_Cave", Levels);
 		Host.AddScene("Tanks_View", TanksView);
+		Host.AddScene("Credits", () => Obj("Button_Back").AddComponent<Level_SubLevels_Back_CS>());
 	}
 
 	public static GameObject Obj(string name, Transform parent = null, float x = 0f, float y = 0f)
