@@ -38,7 +38,7 @@ public class AndroidDialog : AndroidPopUp
 
 public class AndroidRateUsPopUp : AndroidPopUp
 {
-	public string url;
+	string url;
 
 	public static AndroidRateUsPopUp Create(string title, string message, string url)
 	{

@@ -10,7 +10,7 @@ public class Gesture
 public static class EasyTouch
 {
 	// Beyond this distance in pixels a one-finger touch is a swipe, not a tap.
-	public const float SwipeDistance = 10f;
+	const float SwipeDistance = 10f;
 
 	public static event Action<Gesture> On_SimpleTap, On_SwipeEnd, On_TouchStart2Fingers, On_PinchIn, On_PinchOut, On_PinchEnd, On_Cancel2Fingers;
 

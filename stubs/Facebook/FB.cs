@@ -7,8 +7,7 @@ public delegate void FacebookDelegate(FBResult result);
 
 public class FBResult
 {
-	public string Text, Error;
-	public FBResult(string text, string error) { Text = text; Error = error; }
+	public string Error;
 }
 
 public static class FB
@@ -25,12 +24,12 @@ public static class FB
 	{
 		IsLoggedIn = AnswerLogin;
 		Host.Print("[facebook] login " + (IsLoggedIn ? "accepted" : "refused"));
-		callback(new FBResult(IsLoggedIn ? "logged in" : "", IsLoggedIn ? null : "login refused"));
+		callback(new FBResult { Error = IsLoggedIn ? null : "login refused" });
 	}
 
 	public static void Feed(string link = "", string linkName = "", string linkCaption = "", string linkDescription = "", string picture = "", FacebookDelegate callback = null)
 	{
 		Host.Print("[facebook] feed " + linkName + ": " + link);
-		if (callback != null) callback(new FBResult("posted", null));
+		if (callback != null) callback(new FBResult());
 	}
 }

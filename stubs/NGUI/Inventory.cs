@@ -86,14 +86,13 @@ public class InvEquipment : MonoBehaviour
 
 public class UIItemStorage : MonoBehaviour
 {
-	public int maxItemCount = 8;
 	readonly List<InvGameItem> items = new List<InvGameItem>();
 
 	public InvGameItem GetItem(int slot) { return slot >= 0 && slot < items.Count ? items[slot] : null; }
 
 	public InvGameItem Replace(int slot, InvGameItem item)
 	{
-		if (slot < 0 || slot >= maxItemCount) return item;
+		if (slot < 0) return item;
 		while (items.Count <= slot) items.Add(null);
 		InvGameItem previous = items[slot];
 		items[slot] = item;

@@ -7,7 +7,8 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
+		internal Vector3 angularVelocity;
 		public float mass = 1f, drag, angularDrag = 0.05f;
 		public bool isKinematic, useGravity = true;
 
@@ -75,7 +76,7 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Vector3 relativeVelocity, impactForceSum;
+		public Vector3 impactForceSum;
 
 		// What `self` learns of touching `other`: the other's collider, a contact midway, the other's momentum toward it.
 		internal Collision(Collider self, Collider other)
@@ -84,8 +85,8 @@ namespace UnityEngine
 			Vector3 a = self.transform.position, b = other.transform.position;
 			contacts = new[] { new ContactPoint { point = (a + b) * 0.5f, normal = (a - b).normalized } };
 			Rigidbody ra = self.attachedRigidbody, rb = other.attachedRigidbody;
-			relativeVelocity = (rb != null ? rb.velocity : Vector3.zero) - (ra != null ? ra.velocity : Vector3.zero);
-			impactForceSum = relativeVelocity * (rb != null ? rb.mass : 1f);
+			Vector3 relative = (rb != null ? rb.velocity : Vector3.zero) - (ra != null ? ra.velocity : Vector3.zero);
+			impactForceSum = relative * (rb != null ? rb.mass : 1f);
 		}
 
 		public GameObject gameObject { get { return collider.gameObject; } }
