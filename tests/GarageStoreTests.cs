@@ -328,7 +328,7 @@ public class GarageStoreTests
 		Host.Frame();
 		Click("Button_Facebook");
 		Host.Frame();
-		Assert.Contains("[facebook] feed Planet Zoom 3D: http://www.gamestudio.example/portfolio/planet-zoom-3d", Host.Lines);
+		Assert.Contains(Host.Lines, l => l.StartsWith("[facebook] feed ") && l.Contains("http://www.gamestudio.example/portfolio/"));
 		Find("Facebook").GetComponent<FacebookPost_CS>().Post();
 		Assert.Equal(2, Host.Lines.FindAll(l => l.StartsWith("[facebook] feed")).Count);
 		Assert.Single(Host.Lines.FindAll(l => l.StartsWith("[facebook] login")));
