@@ -84,6 +84,7 @@ public class Runner_Player : MonoBehaviour {
 	public void GravityUp()
 	{
 		rigidbody.constantForce.force = new Vector3(0,gravity,0);
+		actual_Grav = gravity;
 		tank.localRotation = new Quaternion(tank.localRotation.x, 180, tank.localRotation.y, tank.localRotation.z);
 		target_angle = 180;
 		
@@ -92,6 +93,7 @@ public class Runner_Player : MonoBehaviour {
 	public void GravityDown()
 	{
 		rigidbody.constantForce.force = new Vector3(0,-gravity,0);
+		actual_Grav = -gravity;
 		tank.localRotation = new Quaternion(tank.localRotation.x, 0, tank.localRotation.z, tank.localRotation.w);
 		target_angle = 0;
 	}

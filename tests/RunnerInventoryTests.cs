@@ -105,6 +105,10 @@ public class RunnerInventoryTests
 		Assert.Equal(-40f, g.force.y);
 		EasyTouch.Touch(low, high);
 		Assert.Equal(40f, g.force.y);
+		EasyTouch.Touch(low, low);
+		Assert.Equal(-40f, g.force.y);
+		EasyTouch.Touch(low, high);
+		Assert.Equal(40f, g.force.y);
 		EasyTouch.Touch(high, low);
 		Assert.Equal(-40f, g.force.y);
 
