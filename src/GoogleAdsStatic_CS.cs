@@ -18,7 +18,6 @@ public class GoogleAdsStatic_CS : MonoBehaviour
     {
 		if (!_isInited)
 		{
-	        _isInited = true;
 	        GoogleMobileAd.Init(ANDROID_BANNERS_AD_UNIT_ID, IOS_BANNERS_AD_UNIT_ID);
 	        GoogleMobileAd.SetInterstisialsUnitID(ANDROID_INTERSTITIAL_AD_UNIT_ID, IOS_INTERSTITIAL_AD_UNIT_ID);
 	
@@ -129,6 +128,7 @@ public class GoogleAdsStatic_CS : MonoBehaviour
     {
 		toShow = false;
 		
+		// Clearing the reference lets the next init create a new banner.
 		if (banner1 != null)
 		{
 			GoogleMobileAd.DestroyBanner(banner1.id);

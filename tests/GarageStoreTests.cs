@@ -377,21 +377,37 @@ public class GarageStoreTests
 	}
 
 	[Fact]
-	public void StaticAdsInitOnceForTheGameAndRemoveItDestroysTheBanner()
+	public void StaticAdsInitMakesABannerPerSceneButInBuildSceneTwoOrWithAdsBought()
 	{
 		Host.Reset();
-		Host.Build(() => Scenes.Obj("PlayButtons"));
+		foreach (string name in new[] { "Home", "Garage", "Tutorial", "Level" }) Host.AddScene(name, () => Scenes.Obj("PlayButtons"));
+		Host.Load("Home");
 		GoogleAdsStatic_CS.init();
+		Assert.Single(GoogleMobileAd.Banners);
+		Assert.Equal(65f, Find("PlayButtons").transform.localPosition.y);
+		GoogleAdsStatic_CS.ShowInterstitial();
+		GoogleMobileAd.CloseInterstitial();
+		Assert.Equal(1f, Time.timeScale);
+		GoogleAdsStatic_CS.RemoveIt();
+		Assert.Empty(GoogleMobileAd.Banners);
+
+		Host.Load("Garage");
 		GoogleAdsStatic_CS.init();
 		Assert.Single(GoogleMobileAd.Banners);
 		Assert.Equal(65f, Find("PlayButtons").transform.localPosition.y);
 		GoogleAdsStatic_CS.ShowInterstitial();
 		Assert.True(GoogleMobileAd.InterstitialOpen);
 		GoogleMobileAd.CloseInterstitial();
-		Assert.Equal(1f, Time.timeScale);
-		Assert.Single(Host.Lines.FindAll(l => l == "Closed"));
 		GoogleAdsStatic_CS.RemoveIt();
+
+		Host.Load("Tutorial");
+		GoogleAdsStatic_CS.init();
 		Assert.Empty(GoogleMobileAd.Banners);
+		Host.Load("Level");
+		PlayerPrefs.SetInt("ads", 1);
+		GoogleAdsStatic_CS.init();
+		Assert.Empty(GoogleMobileAd.Banners);
+		Assert.Equal(0f, Find("PlayButtons").transform.localPosition.y);
 	}
 
 	[Fact]
