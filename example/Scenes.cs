@@ -136,17 +136,10 @@ public static class Scenes
 		return body;
 	}
 
-	static void Level_1_1()
+	// A garage tank, as a prefab: its upgrades come from the saved values.
+	static Transform Tank(string name, Transform explosion, Transform flash)
 	{
-		Transform explosion = Host.Prefab(Obj("Explosion")).transform;
-		explosion.gameObject.AddComponent<Explosion_1_3D_CS>();
-		Transform flash = Host.Prefab(Obj("Shot_Flash")).transform;
-		Obj("AudioList");
-		Obj("General_3D").AddComponent<General_3D_CS>().tapToRestart = Template("TapToRestart");
-		Obj("Main Camera", null, 0f, 3f).AddComponent<Camera>().gameObject.AddComponent<CameraScript>();
-		Body("Map", null, "Map", false, 0f, -1f);
-
-		Player_3D_3_CS tank = Host.Prefab(Obj("Tank_1")).AddComponent<Player_3D_3_CS>();
+		Player_3D_3_CS tank = Host.Prefab(Obj(name)).AddComponent<Player_3D_3_CS>();
 		Transform body = Body("Body", tank.transform, "Player", false).transform;
 		body.gameObject.AddComponent<Rigidbody>().mass = 10f;
 		body.gameObject.AddComponent<Player_SubObj_CS>();
@@ -177,8 +170,22 @@ public static class Scenes
 		tank.MegaBullet_1 = Shell<Bullet_1_3D_CS>("MegaBullet_1", explosion);
 		tank.explosionPrefab = explosion;
 		tank.shot_expl = flash;
+		return tank.transform;
+	}
 
-		Obj("Player_Pos_3D", null, -20f, 0f).AddComponent<Start_Pos_CS>().players = new[] { tank.transform };
+	static void Level_1_1()
+	{
+		Transform explosion = Host.Prefab(Obj("Explosion")).transform;
+		explosion.gameObject.AddComponent<Explosion_1_3D_CS>();
+		Transform flash = Host.Prefab(Obj("Shot_Flash")).transform;
+		Obj("AudioList");
+		Obj("General_3D").AddComponent<General_3D_CS>().tapToRestart = Template("TapToRestart");
+		Obj("Main Camera", null, 0f, 3f).AddComponent<Camera>().gameObject.AddComponent<CameraScript>();
+		Body("Map", null, "Map", false, 0f, -1f);
+
+		Transform[] tanks = new Transform[6];
+		for (int i = 0; i < tanks.Length; i++) tanks[i] = Tank("Tank_" + (i + 1), explosion, flash);
+		Obj("Player_Pos_3D", null, -20f, 0f).AddComponent<Start_Pos_CS>().players = tanks;
 
 		string[,] buttons = { { "Button_Left", "MoveForward" }, { "Button_Right", "MoveBackward" }, { "Button_Fire_1", "Fire_1" },
 			{ "Button_Fire_2", "Fire_2" }, { "Button_Gravity", "Gravity_Reverse" }, { "Button_Jump", "Jump" } };

@@ -99,6 +99,8 @@ public class GarageStoreTests
 		Assert.Equal("Load_Scene", Application.loadedLevelName);
 		Host.Frame();
 		Assert.Equal("Level_1_1", Application.loadedLevelName);
+		Host.Run(1.1f);
+		Assert.Equal(-20f, Find("Player/Body").transform.position.x);
 		Host.Load("Tanks_View");
 		Host.Frame();
 		Click("Button_Back");
