@@ -25,7 +25,7 @@ public class Banana_CS : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.CompareTag("Player")) {
-			Quaternion rotation = new Quaternion(0,0,0,0);
+			Quaternion rotation = Quaternion.identity;
 			Vector3 position = transform.position;
 
 			Transform clone;

@@ -32,7 +32,7 @@ public class Coin_3D_CS : MonoBehaviour {
                 player.AddCoin(coin_val);
 
                 // instatiate coin_get
-                Quaternion rot2 = new Quaternion(0, 0, 0, 0);
+                Quaternion rot2 = Quaternion.identity;
                 Vector3 pos2 = transform.position;
                 Transform coin_get = (Transform) Instantiate(coinGetPrefab, pos2, rot2);
                 coin_get.gameObject.SetActive(true);

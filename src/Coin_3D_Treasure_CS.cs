@@ -29,8 +29,8 @@ public class Coin_3D_Treasure_CS : MonoBehaviour {
 		Player_3D_3_CS player_script = player.GetComponent<Player_3D_3_CS>();
 		player_script.AddCoin(coin_val);
 
-		// An all-zero quaternion, passed straight through as the spawn rotation.
-		Quaternion rot = new Quaternion(0,0,0,0);
+		// The identity rotation, passed straight through as the spawn rotation.
+		Quaternion rot = Quaternion.identity;
 		Vector3 pos = transform.position;
 		Transform feedback = (Transform)Instantiate(coinGetPrefab, pos, rot);
 		feedback.gameObject.SetActive(true);

@@ -33,7 +33,7 @@ public class Coin_CS : MonoBehaviour {
 
 			other.gameObject.SendMessage("AddCoin", SendMessageOptions.DontRequireReceiver);
 			
-			Quaternion _quaternion = new Quaternion(0f, 0f, 0f, 0f);
+			Quaternion _quaternion = Quaternion.identity;
 			Vector3 _pos = this.transform.position;
 			
 			Transform coin = (Transform)Instantiate(coinGetPrefab, _pos, _quaternion);

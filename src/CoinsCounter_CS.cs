@@ -24,7 +24,7 @@ public class CoinsCounter_CS : MonoBehaviour {
 
 	private void AllCoinsEffect()
 	{
-		Quaternion rot = new Quaternion(0,0,0,0);
+		Quaternion rot = Quaternion.identity;
 		Vector3 pos = transform.position;
 		Transform feedback = (Transform)Instantiate(coinGetPrefab, pos, rot);
 		feedback.gameObject.SetActive(true);

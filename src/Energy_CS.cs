@@ -40,7 +40,7 @@ public class Energy_CS : MonoBehaviour {
 			_aa = 40*i;
 			
 			Vector3 o= new Vector3(_aa, _bb, _cc);
-			Quaternion _quaternion = new Quaternion(0f, 0f, 0f, 0f);
+			Quaternion _quaternion = Quaternion.identity;
             Transform spawned = (Transform)Instantiate(batt, o, _quaternion);
             spawned.parent = gameObject.transform;
             spawned.localScale = new Vector3(0.2f, 0.2f, 0.2f);

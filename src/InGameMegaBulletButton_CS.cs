@@ -126,8 +126,8 @@ public class InGameMegaBulletButton_CS : MonoBehaviour
 		if( null != fire_button )
 		{
 			Vector3		vec3 = new Vector3(fire_button.transform.position.x, fire_button.transform.position.y, fire_button.transform.position.z);
-			// All-zero quaternion is passed as the spawn rotation.
-			Quaternion	quar = new Quaternion( 0f, 0f, 0f, 0f );
+			// The identity rotation is passed as the spawn rotation.
+			Quaternion	quar = Quaternion.identity;
 			Transform	tran = (Transform)Instantiate(effect, vec3, quar);
 			tran.parent = fire_button.transform;
 			tran.localPosition = new Vector3(0f, 0f, 0f);

@@ -130,7 +130,7 @@ public class InGameShieldButton_CS : MonoBehaviour
 
 	void Effect()
 	{
-		Quaternion	quar = new Quaternion( 0f, 0f, 0f, 0f );
+		Quaternion	quar = Quaternion.identity;
 		// Effect sits 20 units toward the camera in the label's local space.
 		Vector3		vec3 = new Vector3(0f, 0f, -20f);
 		Transform	tran = (Transform)Instantiate(effect, vec3, quar);

@@ -29,7 +29,7 @@ public class Key_CS : MonoBehaviour {
 			Player_3D_3_CS p_cs = pc.GetComponent<Player_3D_3_CS>();
 			p_cs.AddKey();
 
-			Quaternion quar = new Quaternion( 0f, 0f, 0f, 0f );
+			Quaternion quar = Quaternion.identity;
 			Vector3 pos = transform.position;
 
 			Transform key_get = (Transform)Instantiate( keyGetPrefab, pos, quar);

@@ -26,7 +26,7 @@ public class Life_Item_3D_CS : MonoBehaviour {
 			// silently.
 			pc.SendMessage("AddLife", 1, SendMessageOptions.DontRequireReceiver);
 
-			Quaternion quar = new Quaternion( 0f, 0f, 0f, 0f );
+			Quaternion quar = Quaternion.identity;
 			Vector3 pos = transform.position;
 
 			Transform life_get = (Transform)Instantiate( lifeGetPrefab, pos, quar);

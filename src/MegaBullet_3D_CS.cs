@@ -41,7 +41,7 @@ public class MegaBullet_3D_CS : MonoBehaviour {
 			// Gives 3 mega bullets, the same amount the button spends per charge.
 			pc.SendMessage("MegaBullet", 3, SendMessageOptions.DontRequireReceiver);
 			
-			Quaternion quar = new Quaternion( 0f, 0f, 0f, 0f );
+			Quaternion quar = Quaternion.identity;
 			Vector3 pos = transform.position;
 			
 			Transform coin_get = (Transform)Instantiate( coinGetPrefab, pos, quar);
@@ -51,7 +51,7 @@ public class MegaBullet_3D_CS : MonoBehaviour {
 			if( null != fire_button )
 			{
 				Vector3		vec3 = new Vector3(fire_button.transform.position.x, fire_button.transform.position.y, fire_button.transform.position.z);
-				Quaternion	quar_2 = new Quaternion( 0f, 0f, 0f, 0f );
+				Quaternion	quar_2 = Quaternion.identity;
 				Transform	tran = (Transform)Instantiate(effect, vec3, quar_2);
 				tran.parent = fire_button.transform;
 				tran.localPosition = new Vector3(0f, 0f, 0f);

@@ -592,7 +592,7 @@ public class Player_3D_2_CS : MonoBehaviour {
 	/// </summary>
 	public void Death(){
 		Quaternion spawnRotation = new Quaternion();	
-		spawnRotation.Set(0,0,0,0);	
+		spawnRotation.Set(0,0,0,1);	
 		Vector3 newPosition = new Vector3 (body.position.x,body.position.y,0.0f);
 		Transform expl_inst = (Transform)Instantiate (explosionPrefab, newPosition, spawnRotation);
 		expl_inst.SendMessage("Explode",SendMessageOptions.DontRequireReceiver);

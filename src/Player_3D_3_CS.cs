@@ -916,9 +916,8 @@ public class Player_3D_3_CS : MonoBehaviour {
 	
 	
 	public void Death() {
-		// Every component of this quaternion is zero, unlike Quaternion.identity. The explosion is
-		// placed at z = 0, on the play plane.
-		Quaternion rotation = new Quaternion( 0, 0, 0, 0 );
+		// The explosion is placed at z = 0, on the play plane.
+		Quaternion rotation = Quaternion.identity;
 		Vector3 expl_pos = new Vector3( body.position.x, body.position.y, 0);
 		Transform expl = (Transform) Instantiate(explosionPrefab, expl_pos, rotation);
 		expl.SendMessage("Explode", SendMessageOptions.DontRequireReceiver);

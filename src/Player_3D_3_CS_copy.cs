@@ -794,7 +794,7 @@ public class Player_3D_3_CS_copy : MonoBehaviour {
 	
 	public void Death () {
 		
-		Quaternion rotation = new Quaternion(0,0,0,0);
+		Quaternion rotation = Quaternion.identity;
 		
 		// The explosion is placed at z 0, on the play plane, whatever the body's depth.
 		Vector3 pos = new Vector3(body.position.x, body.position.y, 0);

@@ -514,7 +514,7 @@ public class Player_CS : MonoBehaviour {
 	public void Death () { 
 		Transform body = transform.FindChild("Body");
 		
-		Quaternion q = new Quaternion(0.0f, 0.0f, 0.0f, 0f);
+		Quaternion q = Quaternion.identity;
 		
 		Vector3 pos = new Vector3(body.position.x, body.position.y, -2f);
 		Transform clone  = (Transform)Instantiate(explosionPrefab, pos, q);

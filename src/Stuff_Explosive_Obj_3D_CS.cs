@@ -18,8 +18,8 @@ public class Stuff_Explosive_Obj_3D_CS : MonoBehaviour {
 	
 	private void Explode() {
 		death = true;
-		// An all-zero quaternion is passed as the rotation for the spawned explosion.
-		Quaternion rot = new Quaternion(0,0,0,0);
+		// The identity rotation is passed as the rotation for the spawned explosion.
+		Quaternion rot = Quaternion.identity;
 		// z is forced to 0 so the explosion spawns on the gameplay plane.
 		Vector3 pos = new Vector3(transform.position.x, transform.position.y, 0);
 		Transform go = (Transform)Instantiate(explosionPrefab, pos, rot);

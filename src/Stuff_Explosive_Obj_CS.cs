@@ -23,7 +23,7 @@ public class Stuff_Explosive_Obj_CS : MonoBehaviour {
 	
 	private void Explode() {
 		death = true;
-		Quaternion rotation = new Quaternion(0,0,0,0);
+		Quaternion rotation = Quaternion.identity;
 		// The explosion always spawns at z = -2, whatever this object's depth.
 		Vector3 position = new Vector3(transform.position.x, transform.position.y, -2f);
 		

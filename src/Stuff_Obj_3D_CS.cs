@@ -39,7 +39,7 @@ public class Stuff_Obj_3D_CS : MonoBehaviour {
 	
 	private void Explode() {
 		death = true;
-		Quaternion rot = new Quaternion(0,0,0,0);
+		Quaternion rot = Quaternion.identity;
 		Vector3 pos = new Vector3(transform.position.x, transform.position.y, 0);
 		Transform go = (Transform)Instantiate(explosionPrefab, pos, rot);
 		go.SendMessage("SetPower",expl_power, SendMessageOptions.DontRequireReceiver);

@@ -39,8 +39,8 @@ public class TanksView_MegaBulletsButton : MonoBehaviour {
 	}
 	
 	private void Effect () {
-		// An all-zero quaternion is passed as the rotation of the spawned effect.
-		Quaternion rot = new Quaternion(0f, 0f, 0f, 0f);
+		// The identity rotation is passed as the rotation of the spawned effect.
+		Quaternion rot = Quaternion.identity;
 		Vector3 start = transform.position;
 		Transform eff = Instantiate( effect, start, rot) as Transform;
 		eff.gameObject.SetActive (true);

@@ -37,7 +37,7 @@ public class TanksView_ShieldsButton : MonoBehaviour {
 	}
 	
 	private void Effect () {
-		Quaternion rot = new Quaternion(0f, 0f, 0f, 0f);
+		Quaternion rot = Quaternion.identity;
 		Vector3 start = transform.position;
 		Transform eff = Instantiate( effect, start, rot) as Transform;
 		eff.gameObject.SetActive (true);

@@ -73,7 +73,7 @@ public class Tiles_Destructible_CS : MonoBehaviour {
 	
 	private void Explode() {
 		death = true;
-		Quaternion rot = new Quaternion(0f, 0f, 0f, 0f);
+		Quaternion rot = Quaternion.identity;
 		// Z is set to zero so the blast spawns on the gameplay plane.
 		Vector3 start = new Vector3(transform.position.x, transform.position.y, 0f);
 		Transform expl = Instantiate( explosionPrefab, start, rot) as Transform;
