@@ -26,21 +26,20 @@ public class ArrowPath_CS : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (fade_start) {
+			// alpha advances once a frame and every renderer gets the same value.
+			alpha_val += alpha_in_step * Time.deltaTime;
+			if (alpha_val >= fade_normal_val) {
+				alpha_val = fade_normal_val;
+				fade_start = false;
+			}
 			for (int i=0; i<renderers.Length; i++) {
-				// alpha advances once per renderer each frame, so 3 renderers fade in three times
-				// faster.
-				alpha_val += alpha_in_step * Time.deltaTime;
-				if (alpha_val >= fade_normal_val) {
-					alpha_val = fade_normal_val;
-					fade_start = false;
-				}
 				renderers[i].material.color = new Color(1, 1, 1, alpha_val);
 			}
 		}
 		// The fade-out keeps running until Point_End destroys the arrow; alpha has no lower clamp.
 		if (fade) {
+			alpha_val -= alpha_step * Time.deltaTime;
 			for (int i=0; i<renderers.Length; i++) {
-				alpha_val -= alpha_step * Time.deltaTime;
 				renderers[i].material.color = new Color(1, 1, 1, alpha_val);
 			}
 		}

@@ -91,9 +91,8 @@ public class DoorVertical_3D_CS : MonoBehaviour {
 		}
 		if (hit_sound)
 		{
-			// Sums the impulse components, so impacts in opposite directions can cancel out below
-			// the 0.5 threshold.
-			float value = collision.impactForceSum.x + collision.impactForceSum.y + collision.impactForceSum.z;
+			// Sums the absolute impulse components against the 0.5 threshold.
+			float value = Mathf.Abs(collision.impactForceSum.x) + Mathf.Abs(collision.impactForceSum.y) + Mathf.Abs(collision.impactForceSum.z);
 			if (value > 0.5)
 			{
 				AudioSource.PlayClipAtPoint(hit_sound, transform.position);

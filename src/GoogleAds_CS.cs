@@ -148,6 +148,12 @@ public class GoogleAds_CS : MonoBehaviour {
 		}
 	}
 	
+	void OnDestroy() {
+		GoogleMobileAd.controller.removeEventListener ("on_interstitial_ad_loaded", OnInterstisialsLoaded);
+		GoogleMobileAd.controller.removeEventListener ("on_interstitial_ad_opened", OnInterstisialsOpen);
+		GoogleMobileAd.controller.removeEventListener ("on_interstitial_ad_closed", OnInterstisialsClosed);
+	}
+	
 	public void ShowInterstitial() {
 		Debug.Log ("Interst AskShow");
 		GoogleMobileAd.ShowInterstitialAd();

@@ -25,10 +25,9 @@ public class Map_Scroll_3D : MonoBehaviour {
 		if( timer <= 0 )
 		{
 			timer = move_time;
-			// Int Random.Range excludes the maximum, so offsets are only -1 or 0 and the drift
-			// stays at or below and left of the start.
-			new_x = Random.Range(-1, 1);
-			new_y = Random.Range(-1, 1);
+			// Offsets are picked between -1 and 1 on each axis, around the start.
+			new_x = Random.Range(-1.0f, 1.0f);
+			new_y = Random.Range(-1.0f, 1.0f);
 		}
 		// smoothTime of 5 s exceeds the 3 s retarget period, so the map rarely reaches a target
 		// before it changes.

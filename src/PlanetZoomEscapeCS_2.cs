@@ -34,13 +34,12 @@ public class PlanetZoomEscapeCS_2 : MonoBehaviour {
 			int coins = PlayerPrefs.GetInt("coins");
 			coins += 50;
 			PlayerPrefs.SetInt("coins", coins);
+			// The claimed flag is saved together with the coins.
+			PlayerPrefs.SetInt(link, 1);
 			PlayerPrefs.Save();
 			GameObject go = GameObject.Find("Stars");
 			TanksViewCoins_CS cs = go.GetComponent<TanksViewCoins_CS>();
 			cs.UpdateCoins();
-			// This flag is set after the Save above, so it is only written to disk on the next
-			// Save.
-			PlayerPrefs.SetInt(link, 1);
 			Application.OpenURL(link);
 			gameObject.SetActive(false);
 		}

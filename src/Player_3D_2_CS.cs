@@ -503,6 +503,7 @@ public class Player_3D_2_CS : MonoBehaviour {
 			gravity_force*=-1.0f;
 			anti_grav_timer = 0.0f;
 			
+			gravity_reverse = gravity_force>0.0f;
 			if(gravityRing){
 				if(gravity_force>0.0f){
 					gravityRing.gameObject.SetActive(true);
@@ -536,6 +537,7 @@ public class Player_3D_2_CS : MonoBehaviour {
 		move_right=false;
 		
 		g_inv = false;
+		gravity_reverse = gravity_force>0.0f;
 		if(gravityRing){
 			if(gravity_force>0.0f){
 				gravityRing.gameObject.SetActive(true);

@@ -799,8 +799,7 @@ public class Player_3D_3_CS : MonoBehaviour {
 				
 				anti_grav_timer = 0.0f;
 				
-				// gravity_reverse is updated only when the ring exists, so a model without
-				// GravityRing_2 keeps sending the camera the old value.
+				gravity_reverse = gravity_force > 0.0f;
 				if(gravityRing) {
 					if(gravity_force > 0.0f) {
 						gravityRing.gameObject.SetActive(true);
@@ -839,6 +838,7 @@ public class Player_3D_3_CS : MonoBehaviour {
 		
 		g_inv = false;
 		
+		gravity_reverse = gravity_force > 0.0f;
 		if(gravityRing) {
 			if(gravity_force > 0.0f) {
 				gravityRing.gameObject.SetActive(true);

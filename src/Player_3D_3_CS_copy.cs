@@ -673,6 +673,7 @@ public class Player_3D_3_CS_copy : MonoBehaviour {
 			gravity_force *= -1;
 			anti_grav_timer = 0;
 			
+			gravity_reverse = gravity_force > 0;
 			if (gravityRing) {
 				
 				if (gravity_force > 0) {
@@ -708,6 +709,7 @@ public class Player_3D_3_CS_copy : MonoBehaviour {
 		
 		g_inv = false;
 
+		gravity_reverse = gravity_force > 0;
 		if (gravityRing) {
 			
 			if (gravity_force > 0) {

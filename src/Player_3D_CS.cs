@@ -606,6 +606,7 @@ public class Player_3D_CS : MonoBehaviour
 			
 			anti_grav_timer = 0;
 			
+			gravity_reverse = gravity_force > 0;
 			if (gravityRing)
 			{
 				if (gravity_force >0)
@@ -649,6 +650,7 @@ public class Player_3D_CS : MonoBehaviour
 	{
 		gravity_force *= -1;
 		anti_grav_timer = 0;
+		gravity_reverse = gravity_force > 0;
 		if (gravityRing)
 		{
 			if (gravity_force >0)

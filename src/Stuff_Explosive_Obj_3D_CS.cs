@@ -45,7 +45,7 @@ public class Stuff_Explosive_Obj_3D_CS : MonoBehaviour {
 			float force_sum = Mathf.Abs(collision.impactForceSum.x)+Mathf.Abs(collision.impactForceSum.y)+Mathf.Abs(collision.impactForceSum.z);
 			if (force_sum > health && !death) {
 				Explode();
-			} else if (collision.collider.tag == "Player") {
+			} else if (collision.collider.tag == "Player" && !death) {
 				Explode();
 			}
 		} else {
@@ -56,14 +56,14 @@ public class Stuff_Explosive_Obj_3D_CS : MonoBehaviour {
 			float force_sum = Mathf.Abs(collision.impactForceSum.x)+Mathf.Abs(collision.impactForceSum.y)+Mathf.Abs(collision.impactForceSum.z);
 			if (force_sum > health && !death) {
 				Explode();
-			} else if (collision.collider.tag == "Player") {
+			} else if (collision.collider.tag == "Player" && !death) {
 				Explode();
 			}
 		}
 	}
 	
 	void OnTriggerEnter(Collider other) {
-		if (other.gameObject.CompareTag ("PlayerShield")) {
+		if (other.gameObject.CompareTag ("PlayerShield") && !death) {
 			Explode();
 		}
 	}

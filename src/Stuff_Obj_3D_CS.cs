@@ -19,9 +19,8 @@ public class Stuff_Obj_3D_CS : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision collision) {
 		if (hit_sound) {
-			// These are signed parts, so opposite parts can cancel out; for (1,-1,0) the sum is 0
-			// and no sound plays.
-			float force_sum = collision.impactForceSum.x+collision.impactForceSum.y+collision.impactForceSum.z;
+			// The impact is the sum of the absolute force parts, as the explosive objects measure it.
+			float force_sum = Mathf.Abs(collision.impactForceSum.x)+Mathf.Abs(collision.impactForceSum.y)+Mathf.Abs(collision.impactForceSum.z);
 			if (force_sum > 0.5f) {
 				AudioSource.PlayClipAtPoint(hit_sound, transform.position);
 			}

@@ -17,8 +17,8 @@ public class Stuff_Obj_CS : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision collision) {
 		if (hit_sound) {
-			// Signed components are summed here; the clip plays only when the sum is above 0.5.
-			float collForce = collision.impactForceSum.x+collision.impactForceSum.y+collision.impactForceSum.z;
+			// Absolute components are summed here; the clip plays only when the sum is above 0.5.
+			float collForce = Mathf.Abs(collision.impactForceSum.x)+Mathf.Abs(collision.impactForceSum.y)+Mathf.Abs(collision.impactForceSum.z);
 			if (collForce > 0.5f) {
 				AudioSource.PlayClipAtPoint(hit_sound, transform.position);
 			}

@@ -15,9 +15,8 @@ public class TanksView_FacebookButton_CS : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		int lastTime = PlayerPrefs.GetInt ( "facebookPost_lastTime" );
-		// Only the day of the month is stored, so the same day in a later month still counts as
-		// already posted.
-		if (lastTime == System.DateTime.Now.Day) {
+		// The stored day is counted from the calendar's start, so each date has its own number.
+		if (lastTime == System.DateTime.Today.Subtract(System.DateTime.MinValue).Days) {
 			tomorrow = true;
 			label.text = "Try Tomorrow";
 			label.gameObject.transform.localPosition = new Vector3(0f, label.gameObject.transform.localPosition.y, label.gameObject.transform.localPosition.z);
@@ -49,7 +48,7 @@ public class TanksView_FacebookButton_CS : MonoBehaviour {
 		label.text = "Try Tomorrow";
 		label.gameObject.transform.localPosition = new Vector3(0f, label.gameObject.transform.localPosition.y, label.gameObject.transform.localPosition.z);
 		Destroy(star.gameObject);
-		PlayerPrefs.SetInt ("facebookPost_lastTime", System.DateTime.Now.Day);
+		PlayerPrefs.SetInt ("facebookPost_lastTime", System.DateTime.Today.Subtract(System.DateTime.MinValue).Days);
 		PlayerPrefs.Save();
 		facebook.Post ();
 	}

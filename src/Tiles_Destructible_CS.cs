@@ -45,9 +45,8 @@ public class Tiles_Destructible_CS : MonoBehaviour {
 	void OnCollisionEnter(Collision collision)
 	{
 		if (hit_sound) {
-			// The hit sound needs a summed impact above 0.5; opposite-signed axes can cancel each
-			// other out.
-			float sum = collision.impactForceSum.x + collision.impactForceSum.y + collision.impactForceSum.z;
+			// The hit sound needs a summed impact above 0.5, the absolute force parts added up.
+			float sum = Mathf.Abs(collision.impactForceSum.x) + Mathf.Abs(collision.impactForceSum.y) + Mathf.Abs(collision.impactForceSum.z);
 			if (sum > 0.5f) {
 				AudioSource.PlayClipAtPoint (hit_sound, transform.position);
 			}

@@ -308,7 +308,7 @@ public class GarageStoreTests
 		Assert.Equal("Try Tomorrow", Label("Button_Facebook/Label"));
 		Assert.Equal(0f, X("Button_Facebook/Label"));
 		Assert.Null(Find("Button_Facebook/Star"));
-		Assert.Equal(DateTime.Now.Day, Pref("facebookPost_lastTime"));
+		Assert.Equal(DateTime.Today.Subtract(DateTime.MinValue).Days, Pref("facebookPost_lastTime"));
 		Assert.Contains("[facebook] login refused", Host.Lines);
 		Assert.Equal(new[] { "https://www.facebook.com/gamestudio" }, Host.OpenedUrls);
 		Host.Load("Garage");

@@ -288,8 +288,8 @@ public class MenuTests
 		Assert.NotEqual(new Vector3(10f, 20f, 30f), cam.position);
 		Assert.InRange(cam.position.x, 7f, 12f);
 		Assert.Equal(30f, cam.position.z);
-		Assert.InRange(map.position.x, 4f, 5f);
-		Assert.InRange(map.position.y, 4f, 5f);
+		Assert.InRange(map.position.x, 4f, 6f);
+		Assert.InRange(map.position.y, 4f, 6f);
 		Assert.Equal(0f, map.position.z);
 		Assert.Empty(Host.Errors);
 	}
