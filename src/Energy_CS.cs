@@ -57,8 +57,8 @@ public class Energy_CS : MonoBehaviour {
 	/// </summary>
 	public void ReduceEnergy(int val)	{
 		
-		actual_batteries -= val;
-		// At zero or below, this loop does nothing and every battery is shown empty.
+		actual_batteries = Mathf.Max(actual_batteries - val, 0);
+		// At zero this loop does nothing and every battery is shown empty.
 		for(int i=0; i<actual_batteries; ++i)	{
 			
 			Transform _battA = transform.Find("Battery_"+i);

@@ -8,12 +8,11 @@ public class Level_Button_1_CS : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Config may raise maxlev to 1, and then Start writes 1 anyway, so this group's maxlev is
-	/// always 1 once the button loads.
+	/// Config may raise maxlev to 1; Start keeps a higher saved maxlev as it is.
 	/// </summary>
 	void Start () {
 		Config();
-		PlayerPrefs.SetInt("group_" + level_group + "_maxlev", 1);
+		PlayerPrefs.SetInt("group_" + level_group + "_maxlev", Mathf.Max(1, PlayerPrefs.GetInt("group_" + level_group + "_maxlev")));
 		PlayerPrefs.Save();
 	}
 	

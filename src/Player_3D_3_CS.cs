@@ -357,6 +357,26 @@ public class Player_3D_3_CS : MonoBehaviour {
 			Stop();
 		}
 		
+		// A jump pushes for jump_duration, then jump_time must pass before the next one.
+		if(jump_timer > 0.0f) {
+			jump_timer -= Time.deltaTime;
+			jump = false;
+			if(jump_timer <= 0.0f) {
+				jump_timer = 0.0f;
+			}
+		} else if(jump) {
+			if(jump_dur_timer == 0.0f) {
+				jump_dur_timer = jump_duration;
+			}
+			jump_dur_timer -= Time.deltaTime;
+			if(jump_dur_timer <= 0.0f) {
+				jump_dur_timer = 0.0f;
+				jump_timer = jump_time;
+				jump = false;
+			} else {
+				Apply_Jump();
+			}
+		}
 		
 		CheckSkull();
 		
@@ -755,7 +775,7 @@ public class Player_3D_3_CS : MonoBehaviour {
 	}
 	
 	public void RotRight() {
-		rot_force_apply = rot_force;
+		rot_force_apply = -1.0f * rot_force;
 		Apply_Rot();
 	}
 	

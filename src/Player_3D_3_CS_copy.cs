@@ -311,6 +311,29 @@ public class Player_3D_3_CS_copy : MonoBehaviour {
 		else {
 			Stop();
 		}
+		
+		// A jump pushes for jump_duration, then jump_time must pass before the next one.
+		if (jump_timer > 0) {
+			jump_timer-=Time.deltaTime;
+			jump = false;
+			if (jump_timer <= 0) {
+				jump_timer = 0;
+			}
+		}
+		else if (jump) {
+			if (jump_dur_timer == 0) {
+				jump_dur_timer = jump_duration;
+			}
+			jump_dur_timer-=Time.deltaTime;
+			if (jump_dur_timer <= 0) {
+				jump_dur_timer = 0;
+				jump_timer = jump_time;
+				jump = false;
+			}
+			else {
+				Apply_Jump();
+			}
+		}
 
 		CheckSkull();
 		
@@ -638,7 +661,7 @@ public class Player_3D_3_CS_copy : MonoBehaviour {
 	}
 	
 	public void RotRight () {
-		rot_force_apply = rot_force;
+		rot_force_apply = -1 * rot_force;
 		Apply_Rot ();
 	}
 	

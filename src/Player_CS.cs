@@ -115,6 +115,10 @@ public class Player_CS : MonoBehaviour {
 		if(health_timer >= health_self_damage_time){
 			health_timer = 0f;
 			health--;
+			if(health <= 0f){
+				Death();
+				health = 0f;
+			}
 			SetHealth((int)health);
 		}
 		

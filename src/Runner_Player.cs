@@ -47,8 +47,8 @@ public class Runner_Player : MonoBehaviour {
 		
 		rigidbody.AddForce(new Vector3(-my_x * force_x_Mult,0,0));
 		
-		float smth_angle = Mathf.SmoothDamp(tank.localRotation.z, target_angle , ref angle_rot_vel, angle_rot_SmoothTime);
-		subTank.localRotation = new Quaternion(0,0, target_angle ,0);
+		float smth_angle = Mathf.SmoothDamp(subTank.localEulerAngles.z, target_angle , ref angle_rot_vel, angle_rot_SmoothTime);
+		subTank.localRotation = Quaternion.Euler(0,0, smth_angle);
 		
 		// Escalonamento
 		
@@ -85,7 +85,7 @@ public class Runner_Player : MonoBehaviour {
 	{
 		rigidbody.constantForce.force = new Vector3(0,gravity,0);
 		actual_Grav = gravity;
-		tank.localRotation = new Quaternion(tank.localRotation.x, 180, tank.localRotation.y, tank.localRotation.z);
+		tank.localRotation = Quaternion.Euler(tank.localEulerAngles.x, 180, tank.localEulerAngles.z);
 		target_angle = 180;
 		
 	}
@@ -94,7 +94,7 @@ public class Runner_Player : MonoBehaviour {
 	{
 		rigidbody.constantForce.force = new Vector3(0,-gravity,0);
 		actual_Grav = -gravity;
-		tank.localRotation = new Quaternion(tank.localRotation.x, 0, tank.localRotation.z, tank.localRotation.w);
+		tank.localRotation = Quaternion.Euler(tank.localEulerAngles.x, 0, tank.localEulerAngles.z);
 		target_angle = 0;
 	}
 

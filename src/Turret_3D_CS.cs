@@ -98,10 +98,11 @@ public class Turret_3D_CS : MonoBehaviour {
 			script3.Broke();
 		}
 		GameObject turretsContainer = GameObject.Find ("Turrets");
-		// Counted while this turret still sits under "Turrets", so a count of 1 or less means it
-		// was the last one.
+		// The wreck leaves "Turrets" before the count, so wrecks still waiting to go are not
+		// counted and a count of 0 means it was the last one.
+		transform.parent.parent = null;
 		int number = turretsContainer.transform.childCount;
-		if (number <= 1) {
+		if (number <= 0) {
 			GameObject go = GameObject.Find ("Player");
 			Player_3D_3_CS scriptPlayer = go.GetComponent<Player_3D_3_CS> ();
 			scriptPlayer.AllTurretsChallengeOk ();

@@ -89,9 +89,10 @@ public class Turret_RocketLaunch_3D_CS : MonoBehaviour {
 			script3.Broke();
 		}
 		GameObject turretsContainer = GameObject.Find ("Turrets");
-		// The count includes this launcher itself, so 1 or less means it was the last turret.
+		// The wreck leaves "Turrets" before the count, so 0 means it was the last turret.
+		transform.parent.parent = null;
 		int number = turretsContainer.transform.childCount;
-		if (number <= 1) {
+		if (number <= 0) {
 			GameObject go = GameObject.Find ("Player");
 			Player_3D_3_CS scriptPlayer = go.GetComponent<Player_3D_3_CS> ();
 			scriptPlayer.AllTurretsChallengeOk ();

@@ -56,6 +56,8 @@ public class LevelFlowTests
 		Assert.Equal(2, PlayerPrefs.GetInt("group_1_maxlev"));
 		Host.Frame();
 		AssertLoadedThroughLoadScene("Levels_1_The_Cave");
+		Host.Frame();
+		Assert.Equal(2, PlayerPrefs.GetInt("group_1_maxlev"));
 		Assert.Empty(Host.Errors);
 	}
 

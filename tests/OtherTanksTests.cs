@@ -92,6 +92,8 @@ public class OtherTanksTests
 
 		body.SendMessage("AddEnergy");
 		Assert.Equal("Battery_Full", Sprite("Battery_5"));
+		Find("Energy").SendMessage("ReduceEnergy", 8);
+		Assert.Equal("Battery_Empty", Sprite("Battery_0"));
 		body.SendMessage("TransportTo", new Vector3(5, 6, 0));
 		Assert.Equal(new Vector3(5, 6, 0), body.position);
 		Assert.Empty(Host.Errors);
@@ -126,6 +128,11 @@ public class OtherTanksTests
 		Assert.Null(Find("Player"));
 		Host.Run(4f);
 		Assert.Equal(2, Host.Lines.Count(l => l == "[scene] Level_2D"));
+
+		Host.Frame();
+		Find("Player/Body").SendMessage("ApplyDamage", 99f);
+		Host.Run(20f);
+		Assert.Null(Find("Player"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -363,6 +370,7 @@ public class OtherTanksTests
 			{
 				mod = Obj("ModBody", body).transform;
 				mod.gameObject.AddComponent<AudioSource>();
+				mod.gameObject.AddComponent<Rigidbody>();
 			}
 			foreach (string n in new[] { "Cannon_Start", "Gravity_Ring", "TankShield" }) Obj(n, mod);
 			Obj("Damage_Cloud", tank is Player_3D_3_CS_copy ? body : mod);
@@ -374,6 +382,19 @@ public class OtherTanksTests
 			}
 		});
 		return tank;
+	}
+
+	// RotRight undoes RotLeft, and a jump pushes the body up for its 0.4 s.
+	static void RotatesBothWaysAndJumps(MonoBehaviour tank)
+	{
+		Rigidbody mod = tank.transform.FindChild("Body/ModBody").rigidbody;
+		tank.SendMessage("RotLeft");
+		Assert.NotEqual(Vector3.zero, mod.angularVelocity);
+		tank.SendMessage("RotRight");
+		Assert.Equal(Vector3.zero, mod.angularVelocity);
+		tank.SendMessage("Jump");
+		Host.Run(0.5f);
+		Assert.True(mod.velocity.y > 0f);
 	}
 
 	[Fact]
@@ -449,6 +470,7 @@ public class OtherTanksTests
 		Player_3D_2_CS tank = Tank3D<Player_3D_2_CS>(true);
 		Host.Frame();
 		Transform body = tank.transform.FindChild("Body"), mod = body.FindChild("ModBody");
+		RotatesBothWaysAndJumps(tank);
 		body.rigidbody.velocity = new Vector3(4, 0, 0);
 		tank.SendMessage("Fire_2");
 		Assert.Equal(new Vector3(2, 0, 0), Find("Shell_2(Clone)").rigidbody.velocity);
@@ -486,6 +508,7 @@ public class OtherTanksTests
 		tank.MegaBullet_1 = Prefab("Mega");
 		Host.Frame();
 		Transform body = tank.transform.FindChild("Body");
+		RotatesBothWaysAndJumps(tank);
 		tank.SendMessage("MegaBullet", 1);
 		tank.SendMessage("Fire_1");
 		Assert.NotNull(Find("Mega(Clone)"));

@@ -124,6 +124,17 @@ public class RunnerInventoryTests
 		Assert.InRange(player.transform.localScale.x, 0.5f, 0.52f);
 		Host.Run(1.5f);
 		Assert.InRange(player.transform.localScale.x, 0.98f, 1f);
+
+		// Flipped up, the tank turns round at once and its SubTank rolls over smoothly.
+		Transform tank = player.transform.FindChild("Tank"), subTank = tank.FindChild("SubTank");
+		EasyTouch.Touch(low, high);
+		Host.Run(0.3f);
+		Assert.Equal(180f, tank.localEulerAngles.y, 2);
+		Assert.InRange(subTank.localEulerAngles.z, 10f, 170f);
+		Host.Run(5f);
+		Assert.InRange(subTank.localEulerAngles.z, 175f, 180f);
+		EasyTouch.Touch(high, low);
+		Assert.Equal(0f, tank.localEulerAngles.y, 2);
 		Assert.Empty(Host.Errors);
 	}
 

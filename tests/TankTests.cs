@@ -200,6 +200,16 @@ public class TankTests
 		Assert.Equal(1300f, wheel.motor.targetVelocity);
 		Near(180f, mod.localEulerAngles.y);
 		Assert.True(Body.velocity.x > 0.04f);
+
+		Rigidbody mod_body = mod.rigidbody;
+		Find("Player").SendMessage("RotLeft");
+		Assert.NotEqual(Vector3.zero, mod_body.angularVelocity);
+		Find("Player").SendMessage("RotRight");
+		Assert.Equal(Vector3.zero, mod_body.angularVelocity);
+		// Gravity is reversed here, so the jump pushes down.
+		Tap("Button_Jump");
+		Host.Frame();
+		Assert.True(mod_body.velocity.y < 0f);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -374,14 +384,17 @@ public class TankTests
 			chimney.transform.parent = turret.transform;
 			chimney.AddComponent<ParticleEmitter>();
 			chimney.AddComponent<Chimney_3D_CS>();
-			launcher = Thing("Launcher", new GameObject("Turret_2").transform, 15f);
-			launcher.transform.parent.parent = Find("Turrets").transform;
-			Turret_RocketLaunch_3D_CS rockets = launcher.AddComponent<Turret_RocketLaunch_3D_CS>();
-			rockets.rocketActive = Host.Prefab(new GameObject("Rocket")).transform;
-			rockets.rocketInactive = (idle = new GameObject("Rocket_Idle")).transform;
-			idle.transform.parent = launcher.transform;
-			rockets.rocketStart = launcher.transform;
-			rockets.explosion = expl;
+			foreach (string name in new[] { "Turret_2", "Turret_3" })
+			{
+				launcher = Thing("Launcher", new GameObject(name).transform, 15f);
+				launcher.transform.parent.parent = Find("Turrets").transform;
+				Turret_RocketLaunch_3D_CS rockets = launcher.AddComponent<Turret_RocketLaunch_3D_CS>();
+				rockets.rocketActive = Host.Prefab(new GameObject("Rocket")).transform;
+				rockets.rocketInactive = (idle = new GameObject("Rocket_Idle")).transform;
+				idle.transform.parent = launcher.transform;
+				rockets.rocketStart = launcher.transform;
+				rockets.explosion = expl;
+			}
 		});
 		Host.Run(2.05f);
 		Assert.NotNull(Find("Rocket(Clone)"));
@@ -402,20 +415,23 @@ public class TankTests
 		Assert.True(part.collider.enabled);
 		Assert.False(part.rigidbody.isKinematic);
 		Assert.False(chimney.particleEmitter.emit);
+		Assert.Equal(0, PlayerPrefs.GetInt("Level_1_1_turrets"));
 		Host.Run(1.9f);
 		Assert.Equal(stopped.z, gear.transform.rotation.z);
-		Assert.NotNull(Find("Turrets/Turret_1"));
-		Host.Run(0.1f);
-		Assert.Null(Find("Turrets/Turret_1"));
-		Assert.Equal(0, PlayerPrefs.GetInt("Level_1_1_turrets"));
+		Assert.NotNull(Find("Turret_1"));
 
+		// Wrecks waiting to go do not count: the last of three turrets broken within 2 s saves the goal.
+		Find("Turrets/Turret_2/Launcher").SendMessage("ApplyExplosion", 7f);
+		Assert.Equal(0, PlayerPrefs.GetInt("Level_1_1_turrets"));
 		launcher.SendMessage("ApplyExplosion", 7f);
 		Host.Frame();
 		Assert.False(idle);
 		Assert.Null(launcher.collider);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level_1_1_turrets"));
+		Host.Run(0.1f);
+		Assert.Null(Find("Turret_1"));
 		Host.Run(2f);
-		Assert.Null(Find("Turrets/Turret_2"));
+		Assert.Null(Find("Turret_3"));
 		Assert.Empty(Host.Errors);
 	}
 

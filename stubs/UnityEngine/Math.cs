@@ -188,6 +188,7 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Clamp01(float v) { return v < 0f ? 0f : v > 1f ? 1f : v; }
 
 		// A critically damped spring toward target, as Unity documents it; velocity is carried by ref.

@@ -8,7 +8,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		internal Vector3 angularVelocity;
+		public Vector3 angularVelocity;
 		public float mass = 1f, drag, angularDrag = 0.05f;
 		public bool isKinematic, useGravity = true;
 
