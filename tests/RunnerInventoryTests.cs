@@ -131,6 +131,8 @@ public class RunnerInventoryTests
 		Host.Run(0.3f);
 		Assert.Equal(180f, tank.localEulerAngles.y, 2);
 		Assert.InRange(subTank.localEulerAngles.z, 10f, 170f);
+		EasyTouch.Touch(low, high);
+		Assert.Equal(Vector3.zero, tank.localEulerAngles - new Vector3(0f, 180f, 0f));
 		Host.Run(5f);
 		Assert.InRange(subTank.localEulerAngles.z, 175f, 180f);
 		EasyTouch.Touch(high, low);
