@@ -132,7 +132,7 @@ public class RunnerInventoryTests
 		Assert.Equal(180f, tank.localEulerAngles.y, 2);
 		Assert.InRange(subTank.localEulerAngles.z, 10f, 170f);
 		EasyTouch.Touch(low, high);
-		Assert.Equal(Vector3.zero, tank.localEulerAngles - new Vector3(0f, 180f, 0f));
+		Assert.Equal(new Vector3(0f, 180f, 0f), tank.localEulerAngles);
 		Host.Run(5f);
 		Assert.InRange(subTank.localEulerAngles.z, 175f, 180f);
 		EasyTouch.Touch(high, low);
