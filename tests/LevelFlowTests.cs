@@ -27,7 +27,6 @@ public class LevelFlowTests
 		Assert.Equal("[scene] Load_Scene", Host.Lines[Host.Lines.LastIndexOf("[scene] " + scene) - 1]);
 	}
 
-	// Job 1
 	[Fact]
 	public void ExitSavesProgressAndGoesBackToTheCave()
 	{
@@ -95,7 +94,7 @@ public class LevelFlowTests
 		Assert.Equal(level == 4 ? 1 : 0, PlayerPrefs.GetInt("Level_2_" + (level + 1) + "_unlock"));
 	}
 
-	// Job 2: Random.seed 1 rolls below 50 at the ad check.
+	// Random.seed 1 rolls below 50 at the ad check.
 	[Fact]
 	public void DeathShowsAnAdThenTheTapPromptThenReloads()
 	{
@@ -211,7 +210,6 @@ public class LevelFlowTests
 		return pause;
 	}
 
-	// Job 3
 	[Fact]
 	public void PauseFadesInShowsTheGoalsAndResumes()
 	{
@@ -289,7 +287,7 @@ public class LevelFlowTests
 		});
 	}
 
-	// Job 4: the last purchase is answered paid (AndroidInAppPurchaseManager.AnswerPaid = true).
+	// the last purchase is answered paid (AndroidInAppPurchaseManager.AnswerPaid = true).
 	[Fact]
 	public void ShieldButtonSpendsOneOrOffersToBuyFive()
 	{
@@ -328,7 +326,7 @@ public class LevelFlowTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 5: the last purchase is answered paid (AndroidInAppPurchaseManager.AnswerPaid = true).
+	// the last purchase is answered paid (AndroidInAppPurchaseManager.AnswerPaid = true).
 	[Fact]
 	public void MegaBulletButtonLoadsThreeOrOffersToBuyFive()
 	{
@@ -381,7 +379,6 @@ public class LevelFlowTests
 
 	static bool[] Shown(params string[] names) { return Array.ConvertAll(names, n => Find(n) != null); }
 
-	// Job 6
 	[Fact]
 	public void TutorialStepsSwitchTheButtons()
 	{
@@ -433,7 +430,7 @@ public class LevelFlowTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 6: the hints and the first level's jumping buttons.
+	// the hints and the first level's jumping buttons.
 	[Fact]
 	public void TutorialHintsAlternateAndLevel01ButtonsJumpIn()
 	{
@@ -459,7 +456,7 @@ public class LevelFlowTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 7: the tank sends Life, Reload and Death to its hearts.
+	// the tank sends Life, Reload and Death to its hearts.
 	[Fact]
 	public void HeartBeatsFasterAsLifeFalls()
 	{

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 6, jobs 8-15: the level objects the tank meets in Level_1_1.
+// The level objects the tank meets in Level_1_1.
 public class LevelObjectsTests
 {
 	static Player_3D_3_CS Level()
