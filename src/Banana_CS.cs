@@ -25,11 +25,8 @@ public class Banana_CS : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.CompareTag("Player")) {
-			Quaternion rotation = Quaternion.identity;
-			Vector3 position = transform.position;
-
 			Transform clone;
-			clone = (Transform)Instantiate(coinGetPrefab, position, rotation);
+			clone = (Transform)Instantiate(coinGetPrefab, transform.position, Quaternion.identity);
 			clone.gameObject.SetActive(true);
 			
 			// CoinsCounter and Coins must exist in the scene, or the lookups below fail.

@@ -32,9 +32,7 @@ public class Coin_3D_CS : MonoBehaviour {
                 player.AddCoin(coin_val);
 
                 // instatiate coin_get
-                Quaternion rot2 = Quaternion.identity;
-                Vector3 pos2 = transform.position;
-                Transform coin_get = (Transform) Instantiate(coinGetPrefab, pos2, rot2);
+                Transform coin_get = (Transform) Instantiate(coinGetPrefab, transform.position, Quaternion.identity);
                 coin_get.gameObject.SetActive(true);
 
                 GameObject coinsCountObj = GameObject.Find("CoinsCounter");

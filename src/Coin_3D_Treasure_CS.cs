@@ -29,10 +29,7 @@ public class Coin_3D_Treasure_CS : MonoBehaviour {
 		Player_3D_3_CS player_script = player.GetComponent<Player_3D_3_CS>();
 		player_script.AddCoin(coin_val);
 
-		// The identity rotation, passed straight through as the spawn rotation.
-		Quaternion rot = Quaternion.identity;
-		Vector3 pos = transform.position;
-		Transform feedback = (Transform)Instantiate(coinGetPrefab, pos, rot);
+		Transform feedback = (Transform)Instantiate(coinGetPrefab, transform.position, Quaternion.identity);
 		feedback.gameObject.SetActive(true);
 
 		GameObject coinCounter = GameObject.Find("CoinsCounter");

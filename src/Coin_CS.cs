@@ -33,10 +33,7 @@ public class Coin_CS : MonoBehaviour {
 
 			other.gameObject.SendMessage("AddCoin", SendMessageOptions.DontRequireReceiver);
 			
-			Quaternion _quaternion = Quaternion.identity;
-			Vector3 _pos = this.transform.position;
-			
-			Transform coin = (Transform)Instantiate(coinGetPrefab, _pos, _quaternion);
+			Transform coin = (Transform)Instantiate(coinGetPrefab, transform.position, Quaternion.identity);
 			coin.gameObject.SetActive(true);
 			
 			// Removed after the effect is spawned, so the effect outlives the coin.

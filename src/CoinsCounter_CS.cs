@@ -24,9 +24,7 @@ public class CoinsCounter_CS : MonoBehaviour {
 
 	private void AllCoinsEffect()
 	{
-		Quaternion rot = Quaternion.identity;
-		Vector3 pos = transform.position;
-		Transform feedback = (Transform)Instantiate(coinGetPrefab, pos, rot);
+		Transform feedback = (Transform)Instantiate(coinGetPrefab, transform.position, Quaternion.identity);
 		feedback.gameObject.SetActive(true);
 	}
 

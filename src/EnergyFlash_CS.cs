@@ -29,10 +29,7 @@ public class EnergyFlash_CS : MonoBehaviour {
 			// DontRequireReceiver: a player without AddEnergy raises no error.
 			other.gameObject.SendMessage("AddEnergy", SendMessageOptions.DontRequireReceiver);
 			
-			Quaternion _quaternion = Quaternion.identity;
-			Vector3 _pos = this.transform.position;
-			
-			Transform coin = (Transform)Instantiate(coinGetPrefab, _pos, _quaternion);
+			Transform coin = (Transform)Instantiate(coinGetPrefab, transform.position, Quaternion.identity);
 			coin.gameObject.SetActive(true);
 			
 			Destroy(gameObject);

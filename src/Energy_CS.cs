@@ -31,20 +31,13 @@ public class Energy_CS : MonoBehaviour {
 		batteries_num = num;
 		actual_batteries = num;
 		
-		float _aa = 0;
-		float _bb = 0;
-		float _cc = 0;
-		
         for(int i=0; i<num; i++){
 			
-			_aa = 40*i;
-			
-			Vector3 o= new Vector3(_aa, _bb, _cc);
-			Quaternion _quaternion = Quaternion.identity;
-            Transform spawned = (Transform)Instantiate(batt, o, _quaternion);
+			Vector3 pos = new Vector3(40*i, 0, 0);
+            Transform spawned = (Transform)Instantiate(batt, pos, Quaternion.identity);
             spawned.parent = gameObject.transform;
             spawned.localScale = new Vector3(0.2f, 0.2f, 0.2f);
-			spawned.localPosition = o;
+			spawned.localPosition = pos;
 			spawned.name = "Battery_"+i;
 			
 		}

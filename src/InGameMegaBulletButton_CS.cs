@@ -125,10 +125,7 @@ public class InGameMegaBulletButton_CS : MonoBehaviour
 		GameObject fire_button = GameObject.Find("Button_Fire_1");
 		if( null != fire_button )
 		{
-			Vector3		vec3 = new Vector3(fire_button.transform.position.x, fire_button.transform.position.y, fire_button.transform.position.z);
-			// The identity rotation is passed as the spawn rotation.
-			Quaternion	quar = Quaternion.identity;
-			Transform	tran = (Transform)Instantiate(effect, vec3, quar);
+			Transform	tran = (Transform)Instantiate(effect, fire_button.transform.position, Quaternion.identity);
 			tran.parent = fire_button.transform;
 			tran.localPosition = new Vector3(0f, 0f, 0f);
 			tran.localScale = new Vector3(1f, 1f, 1f);

@@ -130,10 +130,9 @@ public class InGameShieldButton_CS : MonoBehaviour
 
 	void Effect()
 	{
-		Quaternion	quar = Quaternion.identity;
 		// Effect sits 20 units toward the camera in the label's local space.
 		Vector3		vec3 = new Vector3(0f, 0f, -20f);
-		Transform	tran = (Transform)Instantiate(effect, vec3, quar);
+		Transform	tran = (Transform)Instantiate(effect, vec3, Quaternion.identity);
 		tran.parent = label.transform;
 		tran.localPosition = vec3;
 		tran.localScale = new Vector3(1f, 1f, 1f);

@@ -29,10 +29,7 @@ public class Key_CS : MonoBehaviour {
 			Player_3D_3_CS p_cs = pc.GetComponent<Player_3D_3_CS>();
 			p_cs.AddKey();
 
-			Quaternion quar = Quaternion.identity;
-			Vector3 pos = transform.position;
-
-			Transform key_get = (Transform)Instantiate( keyGetPrefab, pos, quar);
+			Transform key_get = (Transform)Instantiate( keyGetPrefab, transform.position, Quaternion.identity);
 			key_get.gameObject.SetActive(true);
 
 			// Destroyed on pickup so the key counts only once.

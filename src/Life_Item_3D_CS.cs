@@ -26,10 +26,7 @@ public class Life_Item_3D_CS : MonoBehaviour {
 			// silently.
 			pc.SendMessage("AddLife", 1, SendMessageOptions.DontRequireReceiver);
 
-			Quaternion quar = Quaternion.identity;
-			Vector3 pos = transform.position;
-
-			Transform life_get = (Transform)Instantiate( lifeGetPrefab, pos, quar);
+			Transform life_get = (Transform)Instantiate( lifeGetPrefab, transform.position, Quaternion.identity);
 			life_get.gameObject.SetActive(true);
 
 			Destroy(gameObject);

@@ -41,18 +41,13 @@ public class MegaBullet_3D_CS : MonoBehaviour {
 			// Gives 3 mega bullets, the same amount the button spends per charge.
 			pc.SendMessage("MegaBullet", 3, SendMessageOptions.DontRequireReceiver);
 			
-			Quaternion quar = Quaternion.identity;
-			Vector3 pos = transform.position;
-			
-			Transform coin_get = (Transform)Instantiate( coinGetPrefab, pos, quar);
+			Transform coin_get = (Transform)Instantiate( coinGetPrefab, transform.position, Quaternion.identity);
 			coin_get.gameObject.SetActive(true);
 
 			GameObject fire_button = GameObject.Find("Button_Fire_1");
 			if( null != fire_button )
 			{
-				Vector3		vec3 = new Vector3(fire_button.transform.position.x, fire_button.transform.position.y, fire_button.transform.position.z);
-				Quaternion	quar_2 = Quaternion.identity;
-				Transform	tran = (Transform)Instantiate(effect, vec3, quar_2);
+				Transform	tran = (Transform)Instantiate(effect, fire_button.transform.position, Quaternion.identity);
 				tran.parent = fire_button.transform;
 				tran.localPosition = new Vector3(0f, 0f, 0f);
 				tran.localScale = new Vector3(1f, 1f, 1f);

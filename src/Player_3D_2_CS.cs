@@ -609,10 +609,8 @@ public class Player_3D_2_CS : MonoBehaviour {
 	/// is destroyed so it is not destroyed with it.
 	/// </summary>
 	public void Death(){
-		Quaternion spawnRotation = new Quaternion();	
-		spawnRotation.Set(0,0,0,1);	
 		Vector3 newPosition = new Vector3 (body.position.x,body.position.y,0.0f);
-		Transform expl_inst = (Transform)Instantiate (explosionPrefab, newPosition, spawnRotation);
+		Transform expl_inst = (Transform)Instantiate (explosionPrefab, newPosition, Quaternion.identity);
 		expl_inst.SendMessage("Explode",SendMessageOptions.DontRequireReceiver);
 		
 		GameObject manager = GameObject.Find("General_3D");

@@ -937,9 +937,8 @@ public class Player_3D_3_CS : MonoBehaviour {
 	
 	public void Death() {
 		// The explosion is placed at z = 0, on the play plane.
-		Quaternion rotation = Quaternion.identity;
 		Vector3 expl_pos = new Vector3( body.position.x, body.position.y, 0);
-		Transform expl = (Transform) Instantiate(explosionPrefab, expl_pos, rotation);
+		Transform expl = (Transform) Instantiate(explosionPrefab, expl_pos, Quaternion.identity);
 		expl.SendMessage("Explode", SendMessageOptions.DontRequireReceiver);
 		
 		GameObject general = GameObject.Find("General_3D");

@@ -819,12 +819,10 @@ public class Player_3D_3_CS_copy : MonoBehaviour {
 	
 	public void Death () {
 		
-		Quaternion rotation = Quaternion.identity;
-		
 		// The explosion is placed at z 0, on the play plane, whatever the body's depth.
 		Vector3 pos = new Vector3(body.position.x, body.position.y, 0);
 		Transform clone;
-		clone = Instantiate(explosionPrefab, pos, rotation) as Transform;
+		clone = Instantiate(explosionPrefab, pos, Quaternion.identity) as Transform;
 		clone.SendMessage("Explode",SendMessageOptions.DontRequireReceiver);
 		
 		GameObject p = GameObject.Find("General_3D");

@@ -745,11 +745,9 @@ public class Player_3D_CS : MonoBehaviour
 	{
 		Transform tank_body = transform.FindChild("Body");
 		
-		Quaternion rot = Quaternion.identity;
-		
 		// z is pinned at -2 whatever the tank's depth.
 		Vector3 expl_pos = new Vector3(tank_body.position.x, tank_body.position.y, -2.0f);
-		Transform expl = (Transform)Instantiate(explosionPrefab, expl_pos, rot);
+		Transform expl = (Transform)Instantiate(explosionPrefab, expl_pos, Quaternion.identity);
 		
 		expl.SendMessage("Explode", SendMessageOptions.DontRequireReceiver);
 		

@@ -518,10 +518,8 @@ public class Player_CS : MonoBehaviour {
 	public void Death () { 
 		Transform body = transform.FindChild("Body");
 		
-		Quaternion q = Quaternion.identity;
-		
 		Vector3 pos = new Vector3(body.position.x, body.position.y, -2f);
-		Transform clone  = (Transform)Instantiate(explosionPrefab, pos, q);
+		Transform clone  = (Transform)Instantiate(explosionPrefab, pos, Quaternion.identity);
 		clone.SendMessage("Explode", SendMessageOptions.DontRequireReceiver);
 		
 		// Expects an object named "General" to handle the restart.

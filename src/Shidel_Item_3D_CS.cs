@@ -69,12 +69,9 @@ public class Shidel_Item_3D_CS : MonoBehaviour {
 	{
 		// Relies on the tank having been renamed "Player" in its Start.
 		GameObject go_player = GameObject.Find("Player");
-		go_player.SendMessage ("AddShield", (int)1, SendMessageOptions.DontRequireReceiver);
+		go_player.SendMessage ("AddShield", 1, SendMessageOptions.DontRequireReceiver);
 		
-		Quaternion rot = Quaternion.identity;
-		
-		Vector3 pos = transform.position;
-		Transform expl = (Transform)Instantiate(shieldGetPrefab, pos, rot);
+		Transform expl = (Transform)Instantiate(shieldGetPrefab, transform.position, Quaternion.identity);
 		
 		expl.gameObject.SetActive(true);
 		

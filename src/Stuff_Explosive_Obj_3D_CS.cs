@@ -18,11 +18,9 @@ public class Stuff_Explosive_Obj_3D_CS : MonoBehaviour {
 	
 	private void Explode() {
 		death = true;
-		// The identity rotation is passed as the rotation for the spawned explosion.
-		Quaternion rot = Quaternion.identity;
 		// z is forced to 0 so the explosion spawns on the gameplay plane.
 		Vector3 pos = new Vector3(transform.position.x, transform.position.y, 0);
-		Transform go = (Transform)Instantiate(explosionPrefab, pos, rot);
+		Transform go = (Transform)Instantiate(explosionPrefab, pos, Quaternion.identity);
 		// These messages are optional; the prefab may ignore any of them.
 		go.SendMessage("SetPower",expl_power, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("SetPhysPower",expl_power, SendMessageOptions.DontRequireReceiver);

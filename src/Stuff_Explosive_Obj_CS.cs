@@ -23,12 +23,11 @@ public class Stuff_Explosive_Obj_CS : MonoBehaviour {
 	
 	private void Explode() {
 		death = true;
-		Quaternion rotation = Quaternion.identity;
 		// The explosion always spawns at z = -2, whatever this object's depth.
 		Vector3 position = new Vector3(transform.position.x, transform.position.y, -2f);
 		
 		Transform clone;
-		clone = (Transform) Instantiate(explosionPrefab, position, rotation);
+		clone = (Transform) Instantiate(explosionPrefab, position, Quaternion.identity);
 		// Damage power is 30% of expl_power, e.g. 70 gives 21; physics uses the full value.
 		clone.SendMessage("SetPower", expl_power*0.3f,SendMessageOptions.DontRequireReceiver);
 		clone.SendMessage("SetPhysPower", expl_power, SendMessageOptions.DontRequireReceiver);

@@ -38,9 +38,8 @@ public class Stuff_Obj_3D_CS : MonoBehaviour {
 	
 	private void Explode() {
 		death = true;
-		Quaternion rot = Quaternion.identity;
 		Vector3 pos = new Vector3(transform.position.x, transform.position.y, 0);
-		Transform go = (Transform)Instantiate(explosionPrefab, pos, rot);
+		Transform go = (Transform)Instantiate(explosionPrefab, pos, Quaternion.identity);
 		go.SendMessage("SetPower",expl_power, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("SetPhysPower",expl_power, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("SetRadius",expl_radius, SendMessageOptions.DontRequireReceiver);

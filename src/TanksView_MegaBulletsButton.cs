@@ -39,10 +39,7 @@ public class TanksView_MegaBulletsButton : MonoBehaviour {
 	}
 	
 	private void Effect () {
-		// The identity rotation is passed as the rotation of the spawned effect.
-		Quaternion rot = Quaternion.identity;
-		Vector3 start = transform.position;
-		Transform eff = Instantiate( effect, start, rot) as Transform;
+		Transform eff = Instantiate( effect, transform.position, Quaternion.identity) as Transform;
 		eff.gameObject.SetActive (true);
 	}
 }

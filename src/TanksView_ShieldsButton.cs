@@ -37,9 +37,7 @@ public class TanksView_ShieldsButton : MonoBehaviour {
 	}
 	
 	private void Effect () {
-		Quaternion rot = Quaternion.identity;
-		Vector3 start = transform.position;
-		Transform eff = Instantiate( effect, start, rot) as Transform;
+		Transform eff = Instantiate( effect, transform.position, Quaternion.identity) as Transform;
 		eff.gameObject.SetActive (true);
 	}
 }

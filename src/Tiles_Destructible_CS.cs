@@ -72,10 +72,9 @@ public class Tiles_Destructible_CS : MonoBehaviour {
 	
 	private void Explode() {
 		death = true;
-		Quaternion rot = Quaternion.identity;
 		// Z is set to zero so the blast spawns on the gameplay plane.
 		Vector3 start = new Vector3(transform.position.x, transform.position.y, 0f);
-		Transform expl = Instantiate( explosionPrefab, start, rot) as Transform;
+		Transform expl = Instantiate( explosionPrefab, start, Quaternion.identity) as Transform;
 		expl.SendMessage ("SetPower", expl_power, SendMessageOptions.DontRequireReceiver);
 		expl.SendMessage ("SetPhysPower", expl_power, SendMessageOptions.DontRequireReceiver);
 		expl.SendMessage ("SetRadius", expl_radius, SendMessageOptions.DontRequireReceiver);
