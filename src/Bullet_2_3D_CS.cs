@@ -54,7 +54,7 @@ public class Bullet_2_3D_CS : MonoBehaviour {
         ContactPoint contact = collision.contacts[0];
  
         collided = true;
-        Destroy(((Rigidbody)transform.rigidbody));
+        Destroy(transform.rigidbody);
         transform.collider.isTrigger = true; // just in case
         gameObject.transform.parent = collision.gameObject.transform;
 

@@ -44,7 +44,7 @@ public class Button_PauseMenu_Restart_CS : MonoBehaviour {
 		
 		GameObject ads_go = GameObject.Find("GoogleAds");
 		if(null != ads_go)	{
-			GoogleAds_CS ads_cs =  (GoogleAds_CS)ads_go.GetComponent<GoogleAds_CS>();
+			GoogleAds_CS ads_cs = ads_go.GetComponent<GoogleAds_CS>();
 
 			if(null != ads_cs)	{
 				ads_cs.RemoveIt();

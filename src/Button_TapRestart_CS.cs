@@ -4,7 +4,6 @@ public class Button_TapRestart_CS : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		;
 	}
 	
 	// Update is called once per frame

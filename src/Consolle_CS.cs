@@ -95,7 +95,7 @@ public class Consolle_CS : MonoBehaviour {
 			
 			ScoreFlashFollow3D _scoreFollow = GetComponent<ScoreFlashFollow3D>();
 			// Shows remaining health as a percentage, e.g. 50%.
-			ScoreFlash.Instance.PushWorld(_scoreFollow, string.Empty+health+"%");
+			ScoreFlash.Instance.PushWorld(_scoreFollow, health+"%");
 			
 		}
 		

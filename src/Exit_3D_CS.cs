@@ -64,7 +64,7 @@ public class Exit_3D_CS : MonoBehaviour {
 					PlayerPrefs.SetInt("group_"+level_group + "_maxlev", next_level);
 					PlayerPrefs.SetInt("Level_"+level_group + "_"+ next_level + "_unlock", 1);
 
-					string cur_level = "Level_" + level_group + "_" + level + "";	
+					string cur_level = "Level_" + level_group + "_" + level;	
 					// Level 1-1 goes to "Levels_1_The_Cave" instead of "Level_1_2".
 					if (cur_level == "Level_1_1")
 					{

@@ -40,21 +40,21 @@ public class Level_Button_1_CS : MonoBehaviour {
 		int lev_done = PlayerPrefs.GetInt("Level_" + level_group + "_" + level +"_done");
 		if(lev_done > 0){
 			Transform valve_1 = valves.FindChild("Valve_" + 1);
-			UISlicedSprite valve_1_bg = (UISlicedSprite)valve_1.GetComponent<UISlicedSprite>();
+			UISlicedSprite valve_1_bg = valve_1.GetComponent<UISlicedSprite>();
 			valve_1_bg.color = new Color(1.0f, 0.0f, 0.0f, 1.0f);	
 		}
 		
 		int lev_coins = PlayerPrefs.GetInt("Level_" + level_group + "_" + level +"_coins");
 		if(lev_coins > 0){
 			Transform valve_2 = valves.FindChild("Valve_" + 2);
-			UISlicedSprite valve_2_bg = (UISlicedSprite)valve_2.GetComponent<UISlicedSprite>();
+			UISlicedSprite valve_2_bg = valve_2.GetComponent<UISlicedSprite>();
 			valve_2_bg.color = new Color(1.0f, 0.0f, 0.0f, 1.0f);	
 		}
 		
 		int lev_turrets = PlayerPrefs.GetInt("Level_" + level_group + "_" + level +"_turrets");
 		if(lev_turrets > 0){
 			Transform valve_3 = valves.FindChild("Valve_" + 3);
-			UISlicedSprite valve_3_bg = (UISlicedSprite)valve_3.GetComponent<UISlicedSprite>();
+			UISlicedSprite valve_3_bg = valve_3.GetComponent<UISlicedSprite>();
 			valve_3_bg.color = new Color(1.0f, 0.0f, 0.0f, 1.0f);	
 		}
 	}

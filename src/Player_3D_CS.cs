@@ -771,7 +771,7 @@ public class Player_3D_CS : MonoBehaviour
 		{
 			heart_actual_life = hearts_life;
 			GameObject go_heart = GameObject.Find("Heart_" + hearts);
-			go_heart.SendMessage("Life", (float)1.0f, SendMessageOptions.DontRequireReceiver);
+			go_heart.SendMessage("Life", 1.0f, SendMessageOptions.DontRequireReceiver);
 			
 			go_heart.SendMessage("Reload",SendMessageOptions.DontRequireReceiver);
 		}
