@@ -62,14 +62,13 @@ public class FacebookPost_CS : MonoBehaviour {
 			url = "http://www.gamestudio.example/portfolio/planet-zoom-3d";
 		}
 		string image = "http://www.planetzoom.example/PlanetZoom3D/imgs/Icon_256.jpg";
-		string text1 = "Planet Zoom 3D";
-		string text2 = "Daily free stars!!";
-		string text3 = url;
-		string text4 = "Planet Zoom 3D, the steampunk game!";
-		FB.Feed (link: text3, 
-		         linkName: text1, 
-		         linkCaption: text2, 
-		         linkDescription: text4, 
+		string linkName = "Planet Zoom 3D";
+		string linkCaption = "Daily free stars!!";
+		string linkDescription = "Planet Zoom 3D, the steampunk game!";
+		FB.Feed (link: url, 
+		         linkName: linkName, 
+		         linkCaption: linkCaption, 
+		         linkDescription: linkDescription, 
 		         picture: image,
 		         callback: LogCallback);
 	}

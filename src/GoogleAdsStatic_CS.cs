@@ -68,11 +68,11 @@ public class GoogleAdsStatic_CS : MonoBehaviour
 					{
 						banner1 = GoogleMobileAd.CreateAdBanner (TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
 						
-						GameObject playButtons_2 = GameObject.Find("PlayButtons");
-						if (null != playButtons_2)
+						GameObject playButtons = GameObject.Find("PlayButtons");
+						if (null != playButtons)
 						{
 							float yoffset = 65;
-							playButtons_2.transform.localPosition = new Vector3(playButtons_2.transform.localPosition.x,playButtons_2.transform.localPosition.y + yoffset,playButtons_2.transform.localPosition.z);
+							playButtons.transform.localPosition = new Vector3(playButtons.transform.localPosition.x,playButtons.transform.localPosition.y + yoffset,playButtons.transform.localPosition.z);
 						}
 					}
 				}

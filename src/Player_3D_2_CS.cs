@@ -136,8 +136,8 @@ public class Player_3D_2_CS : MonoBehaviour {
 		
 		physBody.rigidbody.angularDrag = 50.0f;
 		
-		Transform sard_sub = body.FindChild("Damage_Cloud");
-		if(sard_sub)sard_sub.gameObject.SetActive(false);
+		Transform damage_cloud = body.FindChild("Damage_Cloud");
+		if(damage_cloud)damage_cloud.gameObject.SetActive(false);
 		
 		gravityRing = body.FindChild("Gravity_Ring");
 		if(gravityRing)gravityRing.gameObject.SetActive(false);
@@ -288,8 +288,8 @@ public class Player_3D_2_CS : MonoBehaviour {
 	
 	void ShotExpl(){
 		
-		Transform cubeInst = (Transform)Instantiate(shot_expl, cannon_start.position, cannon_start.rotation);
-		cubeInst.parent = transform.FindChild("Body");
+		Transform explosion_fx = (Transform)Instantiate(shot_expl, cannon_start.position, cannon_start.rotation);
+		explosion_fx.parent = transform.FindChild("Body");
 	}
 	
 	void ReduceEnergy(int val){
@@ -571,17 +571,17 @@ public class Player_3D_2_CS : MonoBehaviour {
 	
 	void CheckSkull(){
 		if(damage>0.0f){
-			Transform sard_sub = body.FindChild ("Damage_Cloud");
-			if(sard_sub)sard_sub.gameObject.SetActive(true);
+			Transform damage_cloud = body.FindChild ("Damage_Cloud");
+			if(damage_cloud)damage_cloud.gameObject.SetActive(true);
 		}else{
-			Transform sard_sub = body.FindChild ("Damage_Cloud");
-			if(sard_sub)sard_sub.gameObject.SetActive(false);
+			Transform damage_cloud = body.FindChild ("Damage_Cloud");
+			if(damage_cloud)damage_cloud.gameObject.SetActive(false);
 		}
 	}
 	
 	void SetSkull(){
-		Transform sard_sub = body.FindChild ("Damage_Cloud");
-		if(sard_sub)sard_sub.gameObject.SetActive(true);
+		Transform damage_cloud = body.FindChild ("Damage_Cloud");
+		if(damage_cloud)damage_cloud.gameObject.SetActive(true);
 	}
 
 	/// <summary>

@@ -831,9 +831,9 @@ public class Player_3D_3_CS : MonoBehaviour {
 				}
 				
 				
-				Player_SubObj_CS[] g_obj = this.gameObject.GetComponentsInChildren<Player_SubObj_CS>();
-				foreach(Player_SubObj_CS o in g_obj) {
-					o.GravityReverse();
+				Player_SubObj_CS[] sub_obj_s = this.gameObject.GetComponentsInChildren<Player_SubObj_CS>();
+				foreach(Player_SubObj_CS sub_obj in sub_obj_s) {
+					sub_obj.GravityReverse();
 				}
 			
 		} else if(energy_actual <= 0 && gravity_force > 0.0f) {
@@ -869,9 +869,9 @@ public class Player_3D_3_CS : MonoBehaviour {
 			}
 		}
 		
-		Player_SubObj_CS[] g_obj = this.gameObject.GetComponentsInChildren<Player_SubObj_CS>();
-		foreach(Player_SubObj_CS o in g_obj) {
-			o.GravityReverse();
+		Player_SubObj_CS[] sub_obj_s = this.gameObject.GetComponentsInChildren<Player_SubObj_CS>();
+		foreach(Player_SubObj_CS sub_obj in sub_obj_s) {
+			sub_obj.GravityReverse();
 		}
 		
 	}

@@ -485,9 +485,9 @@ public class Player_CS : MonoBehaviour {
 				
 				Transform body = transform.FindChild("Body");
 				ScoreFlashFollow3D follow_bcript = body.GetComponent<ScoreFlashFollow3D>();
-				int _lf = (int)health;
-				SetHealth(_lf);
-				ScoreFlash.Instance.PushWorld(follow_bcript,  _lf + "%" );
+				int int_health = (int)health;
+				SetHealth(int_health);
+				ScoreFlash.Instance.PushWorld(follow_bcript,  int_health + "%" );
 				
 			}
 		}
@@ -506,9 +506,9 @@ public class Player_CS : MonoBehaviour {
 			
 			Transform body = transform.FindChild("Body");
 			ScoreFlashFollow3D follow_bcript = body.GetComponent<ScoreFlashFollow3D>();
-			int _lf = (int)health;
-			SetHealth(_lf);
-			ScoreFlash.Instance.PushWorld(follow_bcript,  _lf + "%" );
+			int int_health = (int)health;
+			SetHealth(int_health);
+			ScoreFlash.Instance.PushWorld(follow_bcript,  int_health + "%" );
 		}
     }
 	

@@ -21,19 +21,19 @@ public class Rate_CS : MonoBehaviour {
 			int loaded = PlayerPrefs.GetInt("rate_2");
 			if (loaded > 0) {
 
-				float i = Random.Range(0.0f, 100.0f);
-				if (i > 80) {
+				float roll = Random.Range(0.0f, 100.0f);
+				if (roll > 80) {
 					//SHOW
-					AndroidRateUsPopUp and = AndroidRateUsPopUp.Create("Planet Zoom 3D", "If you enjoy playing Planet Zoom, " +
+					AndroidRateUsPopUp popup = AndroidRateUsPopUp.Create("Planet Zoom 3D", "If you enjoy playing Planet Zoom, " +
 						           "please take a moment to rate it. Thanks for your support!", link_Android);
-					and.addEventListener("complete", OnRatePopUpClose);
+					popup.addEventListener("complete", OnRatePopUpClose);
 				}
 			} else {
 				PlayerPrefs.SetInt("rate_2", 1);
 				PlayerPrefs.Save();
-				AndroidRateUsPopUp and = AndroidRateUsPopUp.Create("Planet Zoom 3D", "If you enjoy playing Planet Zoom, " +
+				AndroidRateUsPopUp popup = AndroidRateUsPopUp.Create("Planet Zoom 3D", "If you enjoy playing Planet Zoom, " +
 					           "please take a moment to rate it. Thanks for your support!", link_Android);
-				and.addEventListener("complete", OnRatePopUpClose);
+				popup.addEventListener("complete", OnRatePopUpClose);
 			}
 		}
 	}

@@ -90,18 +90,18 @@ public class Strip_CS : MonoBehaviour {
 		
 		// Schedule from the start of the strips: zoom 1 at 1 s, back at 2.5, zoom 2 at 4, back at
 		// 5.5, zoom 3 at 7, back at 8.5, play button at 10.5, auto exit at 17.5.
-		float mult1 = 1;
-		float mult2 = 1.5f;
-		float mult3 = 1.5f;
-		float mult4 = 2;
+		float first_zoom_delay = 1;
+		float zoom_time = 1.5f;
+		float back_time = 1.5f;
+		float play_button_delay = 2;
 		
-		time_strip_1_to_zoom = mult1;
-		time_strip_1_to_back = time_strip_1_to_zoom + mult2;
-		time_strip_2_to_zoom = time_strip_1_to_back + mult3;
-		time_strip_2_to_back = time_strip_2_to_zoom + mult2;
-		time_strip_3_to_zoom = time_strip_2_to_back + mult3;
-		time_strip_3_to_back = time_strip_3_to_zoom + mult2;
-		time_to_exit = time_strip_3_to_back + mult4;
+		time_strip_1_to_zoom = first_zoom_delay;
+		time_strip_1_to_back = time_strip_1_to_zoom + zoom_time;
+		time_strip_2_to_zoom = time_strip_1_to_back + back_time;
+		time_strip_2_to_back = time_strip_2_to_zoom + zoom_time;
+		time_strip_3_to_zoom = time_strip_2_to_back + back_time;
+		time_strip_3_to_back = time_strip_3_to_zoom + zoom_time;
+		time_to_exit = time_strip_3_to_back + play_button_delay;
 		time_to_auto_exit = time_to_exit + 7;
 	}
 	

@@ -66,9 +66,9 @@ public class Turret_3D_CS : MonoBehaviour {
 	}
 	
 	public void Fire_1() {
-		Rigidbody bullet_2 = Instantiate( bullet_1, cannon_start.position, cannon_start.rotation) as Rigidbody;
-		if (bullet_2) {
-			bullet_2.SendMessage ("SetPower", 10.0f, SendMessageOptions.DontRequireReceiver);
+		Rigidbody bullet_clone = Instantiate( bullet_1, cannon_start.position, cannon_start.rotation) as Rigidbody;
+		if (bullet_clone) {
+			bullet_clone.SendMessage ("SetPower", 10.0f, SendMessageOptions.DontRequireReceiver);
 		}
 		ShotExpl ();
 	}
@@ -89,13 +89,13 @@ public class Turret_3D_CS : MonoBehaviour {
 		foreach (Turret_Sub_3D_CS script in scripts) { 
 			script.Broke();
 		}
-		Gears_3D_CS[] scripts2 = gameObject.GetComponentsInChildren<Gears_3D_CS>();
-		foreach (Gears_3D_CS script2 in scripts2) { 
-			script2.Stop();
+		Gears_3D_CS[] gears = gameObject.GetComponentsInChildren<Gears_3D_CS>();
+		foreach (Gears_3D_CS gear in gears) { 
+			gear.Stop();
 		}
-		Chimney_3D_CS[] scripts3  = gameObject.GetComponentsInChildren<Chimney_3D_CS>();
-		foreach (Chimney_3D_CS script3 in scripts3) { 
-			script3.Broke();
+		Chimney_3D_CS[] chimneys  = gameObject.GetComponentsInChildren<Chimney_3D_CS>();
+		foreach (Chimney_3D_CS chimney in chimneys) { 
+			chimney.Broke();
 		}
 		GameObject turretsContainer = GameObject.Find ("Turrets");
 		// The wreck leaves "Turrets" before the count, so wrecks still waiting to go are not

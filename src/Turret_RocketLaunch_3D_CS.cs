@@ -80,13 +80,13 @@ public class Turret_RocketLaunch_3D_CS : MonoBehaviour {
 		foreach (Turret_Sub_3D_CS script in scripts) { 
 			script.Broke();
 		}
-		Gears_3D_CS[] scripts2 = gameObject.GetComponentsInChildren<Gears_3D_CS>();
-		foreach (Gears_3D_CS script2 in scripts2) { 
-			script2.Stop();
+		Gears_3D_CS[] gears = gameObject.GetComponentsInChildren<Gears_3D_CS>();
+		foreach (Gears_3D_CS gear in gears) { 
+			gear.Stop();
 		}
-		Chimney_3D_CS[] scripts3  = gameObject.GetComponentsInChildren<Chimney_3D_CS>();
-		foreach (Chimney_3D_CS script3 in scripts3) { 
-			script3.Broke();
+		Chimney_3D_CS[] chimneys  = gameObject.GetComponentsInChildren<Chimney_3D_CS>();
+		foreach (Chimney_3D_CS chimney in chimneys) { 
+			chimney.Broke();
 		}
 		GameObject turretsContainer = GameObject.Find ("Turrets");
 		// The wreck leaves "Turrets" before the count, so 0 means it was the last turret.
