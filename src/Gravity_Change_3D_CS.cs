@@ -12,7 +12,7 @@ public class Gravity_Change_3D_CS : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Same one-frame scheme as the door, but the upward force always applies when armed.
+		// Once armed, one frame runs with gravity off and an upward push; the next turns gravity back on.
 		if (gravity_inv)
 		{
 			rigidbody.useGravity = false;
@@ -27,7 +27,7 @@ public class Gravity_Change_3D_CS : MonoBehaviour {
 	
 	private void UpdateGravity()
 	{
-		// An upward force of mass times 9 cancels most of Unity's default -9.81 gravity.
+		// Force mode divides by mass, so mass*9 gives an upward acceleration of 9 for that step.
 		rigidbody.AddForce(new Vector3(0f, gravity * rigidbody.mass, 0f));
 	}
 	

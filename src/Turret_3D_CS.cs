@@ -18,8 +18,8 @@ public class Turret_3D_CS : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Needs children named "Cannon" and "Cannon_Start"; if either is missing, the cannon
-		// reference is null.
+		// Needs children named "Cannon" and "Cannon_Start"; without "Cannon" this throws, without
+		// "Cannon_Start" cannon_start is null.
 		Transform cannon  = transform.FindChild ("Cannon");
 		cannon_start = cannon.FindChild ("Cannon_Start");
 	}
